@@ -4,12 +4,9 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Net;
 using Microsoft.Xna.Framework.Storage;
-using System.Windows.Forms;
 
 namespace Core_Fighter
 {
@@ -339,8 +336,8 @@ namespace Core_Fighter
                     draw.DrawString(spriteFont12, "     NO SAVED DATA FOUND", campaignWindowPos + new Vector2(-120, 155), MENUBUTTONCOLOR);
                 }
 
-                draw.Draw(buttonFlash, playCampaignButtonPos, new Color(0, 0, 0, playerCampaignFlashAlpha));
-                draw.Draw(buttonFlash, continueButtonPos, new Color(0, 0, 0, continueFlashAlpha));
+                draw.Draw(buttonFlash, playCampaignButtonPos, new Color((byte)0, (byte)0, (byte)0, playerCampaignFlashAlpha));
+                draw.Draw(buttonFlash, continueButtonPos, new Color((byte)0, (byte)0, (byte)0, continueFlashAlpha));
 
                 if (atOverwriteWindow)
                 {
@@ -352,8 +349,8 @@ namespace Core_Fighter
                     draw.Draw(yesButton, overwriteYesPos, MENUBUTTONCOLOR);
                     draw.Draw(noButton, overwriteNoPos, MENUBUTTONCOLOR);
 
-                    draw.Draw(buttonFlash, overwriteYesPos, new Color(0, 0, 0, overwriteYesFlashAlpha));
-                    draw.Draw(buttonFlash, overwriteNoPos, new Color(0, 0, 0, overwriteNoFlashAlpha));
+                    draw.Draw(buttonFlash, overwriteYesPos, new Color((byte)0, (byte)0, (byte)0, overwriteYesFlashAlpha));
+                    draw.Draw(buttonFlash, overwriteNoPos, new Color((byte)0, (byte)0, (byte)0, overwriteNoFlashAlpha));
                 }
             }
             else if (atOptionsMenu)
@@ -481,23 +478,23 @@ namespace Core_Fighter
                                                           Color.White);
                 }
 
-                draw.Draw(arrowButtonFlash, sfxLeftArrowPos, new Color(0, 0, 0, sfxLeftArrowFlashAlpha));
-                draw.Draw(arrowButtonFlash, sfxRightArrowPos, new Color(0, 0, 0, sfxRightArrowFlashAlpha));
-                draw.Draw(arrowButtonFlash, musicLeftArrowPos, new Color(0, 0, 0, musicLeftArrowFlashAlpha));
-                draw.Draw(arrowButtonFlash, musicRightArrowPos, new Color(0, 0, 0, musicRightArrowFlashAlpha));
-                draw.Draw(arrowButtonFlash, difficultyLeftArrowPos, new Color(0, 0, 0, difficultyLeftArrowFlashAlpha));
-                draw.Draw(arrowButtonFlash, difficultyRightArrowPos, new Color(0, 0, 0, difficultyRightArrowFlashAlpha));
+                draw.Draw(arrowButtonFlash, sfxLeftArrowPos, new Color((byte)0, (byte)0, (byte)0, sfxLeftArrowFlashAlpha));
+                draw.Draw(arrowButtonFlash, sfxRightArrowPos, new Color((byte)0, (byte)0, (byte)0, sfxRightArrowFlashAlpha));
+                draw.Draw(arrowButtonFlash, musicLeftArrowPos, new Color((byte)0, (byte)0, (byte)0, musicLeftArrowFlashAlpha));
+                draw.Draw(arrowButtonFlash, musicRightArrowPos, new Color((byte)0, (byte)0, (byte)0, musicRightArrowFlashAlpha));
+                draw.Draw(arrowButtonFlash, difficultyLeftArrowPos, new Color((byte)0, (byte)0, (byte)0, difficultyLeftArrowFlashAlpha));
+                draw.Draw(arrowButtonFlash, difficultyRightArrowPos, new Color((byte)0, (byte)0, (byte)0, difficultyRightArrowFlashAlpha));
 
-                draw.Draw(buttonFlash, player1ControlsButtonPos, new Color(0, 0, 0, player1ControlsFlashAlpha));
-                draw.Draw(buttonFlash, player2ControlsButtonPos, new Color(0, 0, 0, player2ControlsFlashAlpha));
+                draw.Draw(buttonFlash, player1ControlsButtonPos, new Color((byte)0, (byte)0, (byte)0, player1ControlsFlashAlpha));
+                draw.Draw(buttonFlash, player2ControlsButtonPos, new Color((byte)0, (byte)0, (byte)0, player2ControlsFlashAlpha));
 
-                draw.Draw(buttonFlash, controlsDoneButtonPos, new Color(0, 0, 0, controlsDoneFlashAlpha));
-                draw.Draw(buttonFlash, moveUpButtonPos, new Color(0, 0, 0, controlsUpFlashAlpha));
-                draw.Draw(buttonFlash, moveDownButtonPos, new Color(0, 0, 0, controlsDownFlashAlpha));
-                draw.Draw(buttonFlash, moveLeftButtonPos, new Color(0, 0, 0, controlsLeftFlashAlpha));
-                draw.Draw(buttonFlash, moveRightButtonPos, new Color(0, 0, 0, controlsRightFlashAlpha));
-                draw.Draw(buttonFlash, toggleCloakButtonPos, new Color(0, 0, 0, controlsCloakFlashAlpha));
-                draw.Draw(buttonFlash, toggleAfterburnersButtonPos, new Color(0, 0, 0, controlsSpeedFlashAlpha));
+                draw.Draw(buttonFlash, controlsDoneButtonPos, new Color((byte)0, (byte)0, (byte)0, controlsDoneFlashAlpha));
+                draw.Draw(buttonFlash, moveUpButtonPos, new Color((byte)0, (byte)0, (byte)0, controlsUpFlashAlpha));
+                draw.Draw(buttonFlash, moveDownButtonPos, new Color((byte)0, (byte)0, (byte)0, controlsDownFlashAlpha));
+                draw.Draw(buttonFlash, moveLeftButtonPos, new Color((byte)0, (byte)0, (byte)0, controlsLeftFlashAlpha));
+                draw.Draw(buttonFlash, moveRightButtonPos, new Color((byte)0, (byte)0, (byte)0, controlsRightFlashAlpha));
+                draw.Draw(buttonFlash, toggleCloakButtonPos, new Color((byte)0, (byte)0, (byte)0, controlsCloakFlashAlpha));
+                draw.Draw(buttonFlash, toggleAfterburnersButtonPos, new Color((byte)0, (byte)0, (byte)0, controlsSpeedFlashAlpha));
             }
             else if (atCreditsMenu)
             {
@@ -513,12 +510,12 @@ namespace Core_Fighter
             draw.Draw(buyWindow, buyWindowPos, MENUBUTTONCOLOR);
             draw.Draw(buyButton, buyButtonPos, MENUBUTTONCOLOR);
 
-            draw.Draw(buttonFlash, buyButtonPos, new Color(0, 0, 0, buyFlashAlpha));
+            draw.Draw(buttonFlash, buyButtonPos, new Color((byte)0, (byte)0, (byte)0, buyFlashAlpha));
 
-            draw.Draw(buttonFlash, campaignButtonPos, new Color(0, 0, 0, campaignFlashAlpha));
-            draw.Draw(buttonFlash, optionsButtonPos, new Color(0, 0, 0, optionsFlashAlpha));
-            draw.Draw(buttonFlash, creditsButtonPos, new Color(0, 0, 0, creditsFlashAlpha));
-            draw.Draw(buttonFlash, exitButtonPos, new Color(0, 0, 0, exitFlashAlpha));
+            draw.Draw(buttonFlash, campaignButtonPos, new Color((byte)0, (byte)0, (byte)0, campaignFlashAlpha));
+            draw.Draw(buttonFlash, optionsButtonPos, new Color((byte)0, (byte)0, (byte)0, optionsFlashAlpha));
+            draw.Draw(buttonFlash, creditsButtonPos, new Color((byte)0, (byte)0, (byte)0, creditsFlashAlpha));
+            draw.Draw(buttonFlash, exitButtonPos, new Color((byte)0, (byte)0, (byte)0, exitFlashAlpha));
 
         }// end DrawMainMenu//*********************************************
     }

@@ -3,7 +3,6 @@ using System;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO.IsolatedStorage;
-using System.Windows.Forms;
 
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
@@ -31,7 +30,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("immobileobjects");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, saveName);
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, saveName);
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -286,7 +285,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("playersave");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, "savedlevel.bin");
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "savedlevel.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -306,7 +305,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("playersave");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, "optionssaved.bin");
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "optionssaved.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -324,7 +323,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("playersave");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, "savedclass.bin");
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "savedclass.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -344,7 +343,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("playersave");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, "savedname.bin");
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "savedname.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -364,7 +363,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("playersave");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, "savedplayer.bin");
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "savedplayer.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -405,7 +404,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("primaryweaponobjects");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, saveName);
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, saveName);
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -424,7 +423,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("secondaryweaponobjects");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, saveName);
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, saveName);
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -444,7 +443,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("shipupgradeobjects");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, saveName);
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, saveName);
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -464,7 +463,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("nodeobjects");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, saveName);
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, saveName);
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -483,7 +482,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("startobjects");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, saveName);
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, saveName);
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -502,7 +501,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("enemyobjects");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, saveName);
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, saveName);
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -545,7 +544,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("allyobjects");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, saveName);
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, saveName);
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -564,7 +563,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("playersave");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, "upgradestrings.bin");
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "upgradestrings.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -583,7 +582,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("collisionobjects");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, saveName);
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, saveName);
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -602,7 +601,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("triggerobjects");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, saveName);
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, saveName);
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -620,7 +619,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("playersave");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, "savedplayer.bin");
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "savedplayer.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -635,7 +634,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("playersave");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, "savedlevel.bin");
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "savedlevel.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -651,7 +650,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("playersave");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, "optionssaved.bin");
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "optionssaved.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -665,7 +664,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("playersave");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, "upgradestrings.bin");
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "upgradestrings.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -681,7 +680,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("playersave");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, "savedclass.bin");
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "savedclass.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -696,7 +695,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("playersave");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, "l99_ImmobileObjects.bin");
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "l99_ImmobileObjects.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -710,7 +709,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("playersave");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, "l99_EnemyObjects.bin");
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "l99_EnemyObjects.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -724,7 +723,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("primaryweaponobjects");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, "l99_primaryWeaponObjects.bin");
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "l99_primaryWeaponObjects.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -739,7 +738,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("secondaryweaponobjects");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, "l99_secondaryWeaponObjects.bin");
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "l99_secondaryWeaponObjects.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -754,7 +753,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("shipupgradeobjects");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, "l99_shipUpgradeObjects.bin");
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "l99_shipUpgradeObjects.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();
@@ -768,7 +767,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("playersave");
 
-            string filename = System.IO.Path.Combine(Application.StartupPath, "l99_NodeObjects.bin");
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "l99_NodeObjects.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter();

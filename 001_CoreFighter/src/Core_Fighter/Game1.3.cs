@@ -1,14 +1,12 @@
 #region Using Statements
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.Media;
 using System.IO;
 using Primitives;
 using Game_Objects;
-using System.Windows.Forms;
 using System;
 using System.Runtime.Serialization.Formatters.Binary;
 using Microsoft.Xna.Framework.Audio;
@@ -31,7 +29,7 @@ namespace Core_Fighter
             StorageDevice device;
             device = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer container = device.OpenContainer("playersave");
-            String filename = Path.Combine(Application.StartupPath, "l99_StartObjects.bin");
+            String filename = Path.Combine(AppContext.BaseDirectory, "l99_StartObjects.bin");
             FileStream stream = File.Open(filename, FileMode.OpenOrCreate);
             BinaryFormatter binFormatter = new BinaryFormatter();
             binFormatter.Serialize(stream, startObject);
@@ -44,7 +42,7 @@ namespace Core_Fighter
             StorageDevice device;
             device = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer container = device.OpenContainer("playersave");
-            String filename = Path.Combine(Application.StartupPath, "l99_AllyObjects.bin");
+            String filename = Path.Combine(AppContext.BaseDirectory, "l99_AllyObjects.bin");
             FileStream stream = File.Open(filename, FileMode.OpenOrCreate);
             BinaryFormatter binFormatter = new BinaryFormatter();
             binFormatter.Serialize(stream, allyObject);
@@ -57,7 +55,7 @@ namespace Core_Fighter
             StorageDevice device;
             device = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer container = device.OpenContainer("playersave");
-            String filename = Path.Combine(Application.StartupPath, "l99_CollisionObjects.bin");
+            String filename = Path.Combine(AppContext.BaseDirectory, "l99_CollisionObjects.bin");
             FileStream stream = File.Open(filename, FileMode.OpenOrCreate);
             BinaryFormatter binFormatter = new BinaryFormatter();
             binFormatter.Serialize(stream, collisionObject);
@@ -70,7 +68,7 @@ namespace Core_Fighter
             StorageDevice device;
             device = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer container = device.OpenContainer("playersave");
-            String filename = Path.Combine(Application.StartupPath, "l99_TriggerObjects.bin");
+            String filename = Path.Combine(AppContext.BaseDirectory, "l99_TriggerObjects.bin");
             FileStream stream = File.Open(filename, FileMode.OpenOrCreate);
             BinaryFormatter binFormatter = new BinaryFormatter();
             binFormatter.Serialize(stream, triggerObject);

@@ -2,7 +2,6 @@
 
 using System;
 using System.Timers;
-using System.Windows.Forms;
 using System.Threading;
 
 using Microsoft.Xna.Framework;

@@ -16,7 +16,7 @@ namespace Core_Fighter
                 game.Run();
                 if (game.buyGame)
                 {
-                    System.Diagnostics.Process.Start("http://www.game-studio.example/shop/");
+                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("http://www.game-studio.example/shop/") { UseShellExecute = true });
                 }
             }
         }

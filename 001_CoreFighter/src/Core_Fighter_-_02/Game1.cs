@@ -2,7 +2,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -75,7 +74,12 @@ namespace Core_Fighter
         }
         #endregion
         #region Graphics Content
-        protected override void LoadGraphicsContent(bool loadAllContent)
+        protected override void LoadContent()
+        {
+            LoadGraphicsContent(true);
+        }
+
+        protected void LoadGraphicsContent(bool loadAllContent)
         {
             if (loadAllContent)
             {
@@ -291,7 +295,12 @@ namespace Core_Fighter
         #endregion
 
         #region Unload Graphics Content
-        protected override void UnloadGraphicsContent(bool unloadAllContent)
+        protected override void UnloadContent()
+        {
+            UnloadGraphicsContent(true);
+        }
+
+        protected void UnloadGraphicsContent(bool unloadAllContent)
         {
             if (unloadAllContent == true)
             {

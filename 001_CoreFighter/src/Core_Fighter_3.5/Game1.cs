@@ -1,13 +1,12 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using System.IO.IsolatedStorage;
 using System.Runtime.Serialization.Formatters.Binary;
-using CoreFighter;
+using Core_Fighter;
 
 namespace Core_Fighter
 {
@@ -86,10 +85,10 @@ namespace Core_Fighter
 
                 draw.Draw(playCampaignButton, playCampaignButtonPos, (MENUBUTTONCOLOR));
 
-                draw.Draw(arrowButtonFlash, leftArrowPos, new Color(0, 0, 0, leftArrowFlashAlpha));
-                draw.Draw(arrowButtonFlash, rightArrowPos, new Color(0, 0, 0, rightArrowFlashAlpha));
+                draw.Draw(arrowButtonFlash, leftArrowPos, new Color((byte)0, (byte)0, (byte)0, leftArrowFlashAlpha));
+                draw.Draw(arrowButtonFlash, rightArrowPos, new Color((byte)0, (byte)0, (byte)0, rightArrowFlashAlpha));
 
-                draw.Draw(buttonFlash, playCampaignButtonPos, new Color(0, 0, 0, playerCampaignFlashAlpha));
+                draw.Draw(buttonFlash, playCampaignButtonPos, new Color((byte)0, (byte)0, (byte)0, playerCampaignFlashAlpha));
             }
 
             if (atOptionsMenu == true)
@@ -297,26 +296,26 @@ namespace Core_Fighter
                     draw.DrawString(spriteFont10, speedKeyString, toggleAfterburnersButtonPos + new Vector2(blankButton.Width / 2 - (CalculateStringSize(10, 1, speedKeyString)/2), 4), Color.White);
                 }
 
-                draw.Draw(arrowButtonFlash, sfxLeftArrowPos, new Color(0, 0, 0, sfxLeftArrowFlashAlpha));
-                draw.Draw(arrowButtonFlash, sfxRightArrowPos, new Color(0, 0, 0, sfxRightArrowFlashAlpha));
+                draw.Draw(arrowButtonFlash, sfxLeftArrowPos, new Color((byte)0, (byte)0, (byte)0, sfxLeftArrowFlashAlpha));
+                draw.Draw(arrowButtonFlash, sfxRightArrowPos, new Color((byte)0, (byte)0, (byte)0, sfxRightArrowFlashAlpha));
 
-                draw.Draw(arrowButtonFlash, musicLeftArrowPos, new Color(0, 0, 0, musicLeftArrowFlashAlpha));
-                draw.Draw(arrowButtonFlash, musicRightArrowPos, new Color(0, 0, 0, musicRightArrowFlashAlpha));
+                draw.Draw(arrowButtonFlash, musicLeftArrowPos, new Color((byte)0, (byte)0, (byte)0, musicLeftArrowFlashAlpha));
+                draw.Draw(arrowButtonFlash, musicRightArrowPos, new Color((byte)0, (byte)0, (byte)0, musicRightArrowFlashAlpha));
 
-                draw.Draw(arrowButtonFlash, difficultyLeftArrowPos, new Color(0, 0, 0, difficultyLeftArrowFlashAlpha));
-                draw.Draw(arrowButtonFlash, difficultyRightArrowPos, new Color(0, 0, 0, difficultyRightArrowFlashAlpha));
+                draw.Draw(arrowButtonFlash, difficultyLeftArrowPos, new Color((byte)0, (byte)0, (byte)0, difficultyLeftArrowFlashAlpha));
+                draw.Draw(arrowButtonFlash, difficultyRightArrowPos, new Color((byte)0, (byte)0, (byte)0, difficultyRightArrowFlashAlpha));
                 
-                draw.Draw(buttonFlash, player1ControlsButtonPos, new Color(0, 0, 0, player1ControlsFlashAlpha));
-                draw.Draw(buttonFlash, player2ControlsButtonPos, new Color(0, 0, 0, player2ControlsFlashAlpha));
-                draw.Draw(buttonFlash, saveChangesButtonPos, new Color(0, 0, 0, saveChangesFlashAlpha));
-                draw.Draw(buttonFlash, controlsDoneButtonPos, new Color(0, 0, 0, controlsDoneFlashAlpha));
+                draw.Draw(buttonFlash, player1ControlsButtonPos, new Color((byte)0, (byte)0, (byte)0, player1ControlsFlashAlpha));
+                draw.Draw(buttonFlash, player2ControlsButtonPos, new Color((byte)0, (byte)0, (byte)0, player2ControlsFlashAlpha));
+                draw.Draw(buttonFlash, saveChangesButtonPos, new Color((byte)0, (byte)0, (byte)0, saveChangesFlashAlpha));
+                draw.Draw(buttonFlash, controlsDoneButtonPos, new Color((byte)0, (byte)0, (byte)0, controlsDoneFlashAlpha));
 
-                draw.Draw(buttonFlash, moveUpButtonPos, new Color(0, 0, 0, controlsUpFlashAlpha));
-                draw.Draw(buttonFlash, moveDownButtonPos, new Color(0, 0, 0, controlsDownFlashAlpha));
-                draw.Draw(buttonFlash, moveLeftButtonPos, new Color(0, 0, 0, controlsLeftFlashAlpha));
-                draw.Draw(buttonFlash, moveRightButtonPos, new Color(0, 0, 0, controlsRightFlashAlpha));
-                draw.Draw(buttonFlash, toggleCloakButtonPos, new Color(0, 0, 0, controlsCloakFlashAlpha));
-                draw.Draw(buttonFlash, toggleAfterburnersButtonPos, new Color(0, 0, 0, controlsSpeedFlashAlpha));
+                draw.Draw(buttonFlash, moveUpButtonPos, new Color((byte)0, (byte)0, (byte)0, controlsUpFlashAlpha));
+                draw.Draw(buttonFlash, moveDownButtonPos, new Color((byte)0, (byte)0, (byte)0, controlsDownFlashAlpha));
+                draw.Draw(buttonFlash, moveLeftButtonPos, new Color((byte)0, (byte)0, (byte)0, controlsLeftFlashAlpha));
+                draw.Draw(buttonFlash, moveRightButtonPos, new Color((byte)0, (byte)0, (byte)0, controlsRightFlashAlpha));
+                draw.Draw(buttonFlash, toggleCloakButtonPos, new Color((byte)0, (byte)0, (byte)0, controlsCloakFlashAlpha));
+                draw.Draw(buttonFlash, toggleAfterburnersButtonPos, new Color((byte)0, (byte)0, (byte)0, controlsSpeedFlashAlpha));
             }
 
             if (atAchievementsMenu == true)
@@ -368,10 +367,10 @@ namespace Core_Fighter
             draw.Draw(endGameButton, exitButtonPos, MENUBUTTONCOLOR);
 
 
-            draw.Draw(buttonFlash, campaignButtonPos, new Color(0, 0, 0, campaignFlashAlpha));
-            draw.Draw(buttonFlash, optionsButtonPos, new Color(0, 0, 0, optionsFlashAlpha));
-            draw.Draw(buttonFlash, creditsButtonPos, new Color(0, 0, 0, achievementsFlashAlpha));
-            draw.Draw(buttonFlash, exitButtonPos, new Color(0, 0, 0, exitFlashAlpha));
+            draw.Draw(buttonFlash, campaignButtonPos, new Color((byte)0, (byte)0, (byte)0, campaignFlashAlpha));
+            draw.Draw(buttonFlash, optionsButtonPos, new Color((byte)0, (byte)0, (byte)0, optionsFlashAlpha));
+            draw.Draw(buttonFlash, creditsButtonPos, new Color((byte)0, (byte)0, (byte)0, achievementsFlashAlpha));
+            draw.Draw(buttonFlash, exitButtonPos, new Color((byte)0, (byte)0, (byte)0, exitFlashAlpha));
         }
 
         protected void DrawCharacterSheet()
@@ -416,7 +415,7 @@ namespace Core_Fighter
                 draw.Draw(hull_heavyship, characterSheetShipIconPos, null, REFITMENUBUTTONCOLOR, 0, Vector2.Zero, 1.0f, SpriteEffects.None, 1.0f); 
             }
 
-            draw.Draw(buttonFlash, characterSheetDonePos, new Color(0, 0, 0, characterSheetDoneFlashAlpha));
+            draw.Draw(buttonFlash, characterSheetDonePos, new Color((byte)0, (byte)0, (byte)0, characterSheetDoneFlashAlpha));
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -34,9 +33,9 @@ namespace Core_Fighter
 
             // HUD overlays
             draw.Draw(cornerHUD_P1, Vector2.Zero, MENUBUTTONCOLOR);
-            if (newMediumShipSelected) draw.Draw(hull_medship, new Vector2(5, 2), new Color(p1HullRed, p2HullRed, 0, 240));
-            if (newLightShipSelected) draw.Draw(hull_lightship, new Vector2(5, 2), new Color(p1HullRed, p2HullRed, 0, 240));
-            if (newHeavyShipSelected) draw.Draw(hull_heavyship, new Vector2(5, 2), new Color(p1HullRed, p2HullRed, 0, 240));
+            if (newMediumShipSelected) draw.Draw(hull_medship, new Vector2(5, 2), new Color(p1HullRed, p2HullRed, (byte)0, (byte)240));
+            if (newLightShipSelected) draw.Draw(hull_lightship, new Vector2(5, 2), new Color(p1HullRed, p2HullRed, (byte)0, (byte)240));
+            if (newHeavyShipSelected) draw.Draw(hull_heavyship, new Vector2(5, 2), new Color(p1HullRed, p2HullRed, (byte)0, (byte)240));
             draw.Draw(shield_bar, new Vector2(50, 4), MENUBUTTONCOLOR);
             draw.Draw(unhealth, new Vector2(shield_bar.Width + 48 - shieldAmt, 6), null, Color.White, 0, 
                 Vector2.Zero, new Vector2(shieldAmt, 1f), SpriteEffects.None, 0.9f);

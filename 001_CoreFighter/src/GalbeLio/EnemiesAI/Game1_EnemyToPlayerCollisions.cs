@@ -4,7 +4,6 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Primitives;
@@ -83,7 +82,7 @@ namespace Core_Fighter
                         teleporterPanel = i;
                     if (ImmobileList[i].Type == "refit_port")
                     {
-                        draw.Draw(whiteGlow, camera.getRenderPos(ImmobileList[i].Position), null, new Color((byte)255, (byte)255, (byte)255, 30), ImmobileList[i].Rotation, new Vector2((float)whiteGlow.Width / 2, (float)whiteGlow.Height / 2), 1f, SpriteEffects.None, 0f);
+                        draw.Draw(whiteGlow, camera.getRenderPos(ImmobileList[i].Position), null, new Color((byte)255, (byte)255, (byte)255, (byte)30), ImmobileList[i].Rotation, new Vector2((float)whiteGlow.Width / 2, (float)whiteGlow.Height / 2), 1f, SpriteEffects.None, 0f);
                     }
                     if (ImmobileList[i].Type == "computer_port")
                     {
@@ -192,7 +191,7 @@ namespace Core_Fighter
                 draw.Draw(p1Secondary.Graphic, camera.getRenderPos(p1Secondary.Position), null, Color.White, p1Secondary.Rotation, Vector2.Zero, 1f, SpriteEffects.None, 0.9f);
             }
             else if (p1Secondary.Active == true && PlayerOne.SecondaryWeapon == "Mine")
-                draw.Draw(p1Secondary.Graphic, camera.getRenderPos(p1Secondary.Position), null, new Color((byte)255, (byte)255, (byte)255, 190), p1Secondary.Rotation, Vector2.Zero, 0.75f, SpriteEffects.None, 0.9f);//190 alpha to make friendy waypoints more apparent
+                draw.Draw(p1Secondary.Graphic, camera.getRenderPos(p1Secondary.Position), null, new Color((byte)255, (byte)255, (byte)255, (byte)190), p1Secondary.Rotation, Vector2.Zero, 0.75f, SpriteEffects.None, 0.9f);//190 alpha to make friendy waypoints more apparent
 
 
             if(p1Moving && !p1Destroyed && !endOfDemo) //Glow when moving

@@ -2,15 +2,12 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Storage;
-using GameObject;
-using GameObjects;
+using Game_Objects;
 using Primitives;
 using System.Xml.Serialization;
-using System.Windows.Forms;
 
 namespace Core_Fighter
 {

@@ -275,21 +275,21 @@ protected void HandleMouse(Microsoft.Xna.Framework.GameTime gameTime)
 
                             if (shotIntersectPoint.X != 777 && PlayerOne.PrimaryWeaponIteration == 1)
                             {
-                                oneShotAnimations[oneShotAnimationIndex].Start(shotIntersectPoint, projectile_impact, new Game_Objects.Timer(), ENEMYRADIUS, 0, P1SPEEDBOOST, new Microsoft.Xna.Framework.Graphics.Color(85, 255, 85, P1PROJECTILEAMOUNT));
+                                oneShotAnimations[oneShotAnimationIndex].Start(shotIntersectPoint, projectile_impact, new Game_Objects.Timer(), ENEMYRADIUS, 0, P1SPEEDBOOST, new Microsoft.Xna.Framework.Color(85, 255, 85, P1PROJECTILEAMOUNT));
 
                                 if (oneShotAnimationIndex < 11) { oneShotAnimationIndex++; }
                                 else { oneShotAnimationIndex = 0; }
                             }
                             else if (shotIntersectPoint.X != 777 && PlayerOne.PrimaryWeaponIteration == 2)
                             {
-                                oneShotAnimations[oneShotAnimationIndex].Start(shotIntersectPoint, projectile_impact, new Game_Objects.Timer(), ENEMYRADIUS, 0, 1.75f, new Microsoft.Xna.Framework.Graphics.Color(85, 255, 85, P1PROJECTILEAMOUNT));
+                                oneShotAnimations[oneShotAnimationIndex].Start(shotIntersectPoint, projectile_impact, new Game_Objects.Timer(), ENEMYRADIUS, 0, 1.75f, new Microsoft.Xna.Framework.Color(85, 255, 85, P1PROJECTILEAMOUNT));
 
                                 if (oneShotAnimationIndex < 11) { oneShotAnimationIndex++; }
                                 else { oneShotAnimationIndex = 0; }
                             }
                             else if (shotIntersectPoint.X != 777 && PlayerOne.PrimaryWeaponIteration == 3)
                             {
-                                oneShotAnimations[oneShotAnimationIndex].Start(shotIntersectPoint, projectile_impact, new Game_Objects.Timer(), ENEMYRADIUS, 0, 2, new Microsoft.Xna.Framework.Graphics.Color(85, 255, 85, P1PROJECTILEAMOUNT));
+                                oneShotAnimations[oneShotAnimationIndex].Start(shotIntersectPoint, projectile_impact, new Game_Objects.Timer(), ENEMYRADIUS, 0, 2, new Microsoft.Xna.Framework.Color(85, 255, 85, P1PROJECTILEAMOUNT));
 
                                 if (oneShotAnimationIndex < 11) { oneShotAnimationIndex++; }
                                 else { oneShotAnimationIndex = 0; }
@@ -313,7 +313,7 @@ protected void HandleMouse(Microsoft.Xna.Framework.GameTime gameTime)
                                     {
                                         oneShotAnimations[oneShotAnimationIndex].Start(pos, projectile_impact,
                                         new Game_Objects.Timer(), ENEMYRADIUS, 0, P1SPEEDBOOST,
-                                        new Microsoft.Xna.Framework.Graphics.Color(85, 255, 85, P1PROJECTILEAMOUNT));
+                                        new Microsoft.Xna.Framework.Color(85, 255, 85, P1PROJECTILEAMOUNT));
                                         if (oneShotAnimationIndex < 11) { oneShotAnimationIndex++; }
                                         else { oneShotAnimationIndex = 0; }
                                     }
@@ -321,7 +321,7 @@ protected void HandleMouse(Microsoft.Xna.Framework.GameTime gameTime)
                                     {
                                         oneShotAnimations[oneShotAnimationIndex].Start(pos, projectile_impact,
                                         new Game_Objects.Timer(), ENEMYRADIUS, 0, 1.75f,
-                                        new Microsoft.Xna.Framework.Graphics.Color(85, 255, 85, P1PROJECTILEAMOUNT));
+                                        new Microsoft.Xna.Framework.Color(85, 255, 85, P1PROJECTILEAMOUNT));
                                         if (oneShotAnimationIndex < 11) { oneShotAnimationIndex++; }
                                         else { oneShotAnimationIndex = 0; }
                                     }
@@ -329,7 +329,7 @@ protected void HandleMouse(Microsoft.Xna.Framework.GameTime gameTime)
                                     {
                                         oneShotAnimations[oneShotAnimationIndex].Start(pos, projectile_impact,
                                         new Game_Objects.Timer(), ENEMYRADIUS, 0, 2,
-                                        new Microsoft.Xna.Framework.Graphics.Color(85, 255, 85, P1PROJECTILEAMOUNT));
+                                        new Microsoft.Xna.Framework.Color(85, 255, 85, P1PROJECTILEAMOUNT));
                                         if (oneShotAnimationIndex < 11) { oneShotAnimationIndex++; }
                                         else { oneShotAnimationIndex = 0; }
                                     }
@@ -513,21 +513,21 @@ protected void HandleMouse(Microsoft.Xna.Framework.GameTime gameTime)
 
                         if (shotIntersectPoint.X != 777 && PlayerOne.PrimaryWeaponIteration == 1)
                         {
-                            oneShotAnimations[oneShotAnimationIndex].Start(shotIntersectPoint, missilemine_explosion, new Game_Objects.Timer(), 14f, 0, 0.35f, new Microsoft.Xna.Framework.Graphics.Color(255, 255, 255, 130));
+                            oneShotAnimations[oneShotAnimationIndex].Start(shotIntersectPoint, missilemine_explosion, new Game_Objects.Timer(), 14f, 0, 0.35f, new Microsoft.Xna.Framework.Color(255, 255, 255, 130));
 
                             if (oneShotAnimationIndex < 11) { oneShotAnimationIndex++; }
                             else { oneShotAnimationIndex = 0; }
                         }
                         else if (shotIntersectPoint.X != 777 && PlayerOne.PrimaryWeaponIteration == 2)
                         {
-                            oneShotAnimations[oneShotAnimationIndex].Start(shotIntersectPoint, missilemine_explosion, new Game_Objects.Timer(), 14f, 0, 0.35f, new Microsoft.Xna.Framework.Graphics.Color(255, 255, 255, 130));
+                            oneShotAnimations[oneShotAnimationIndex].Start(shotIntersectPoint, missilemine_explosion, new Game_Objects.Timer(), 14f, 0, 0.35f, new Microsoft.Xna.Framework.Color(255, 255, 255, 130));
 
                             if (oneShotAnimationIndex < 11) { oneShotAnimationIndex++; }
                             else { oneShotAnimationIndex = 0; }
                         }
                         else if (shotIntersectPoint.X != 777 && PlayerOne.PrimaryWeaponIteration == 3)
                         {
-                            oneShotAnimations[oneShotAnimationIndex].Start(shotIntersectPoint, missilemine_explosion, new Game_Objects.Timer(), 14f, 0, 0.35f, new Microsoft.Xna.Framework.Graphics.Color(255, 255, 255, 130));
+                            oneShotAnimations[oneShotAnimationIndex].Start(shotIntersectPoint, missilemine_explosion, new Game_Objects.Timer(), 14f, 0, 0.35f, new Microsoft.Xna.Framework.Color(255, 255, 255, 130));
 
                             if (oneShotAnimationIndex < 11) { oneShotAnimationIndex++; }
                             else { oneShotAnimationIndex = 0; }
@@ -551,21 +551,21 @@ protected void HandleMouse(Microsoft.Xna.Framework.GameTime gameTime)
                                 if (PlayerOne.PrimaryWeaponIteration == 1)
                                 {
                                     oneShotAnimations[oneShotAnimationIndex].Start(pos, missilemine_explosion,
-                                    new Game_Objects.Timer(), 14f, 0, 0.35f, new Microsoft.Xna.Framework.Graphics.Color(255, 255, 255, 130));
+                                    new Game_Objects.Timer(), 14f, 0, 0.35f, new Microsoft.Xna.Framework.Color(255, 255, 255, 130));
                                     if (oneShotAnimationIndex < 11) { oneShotAnimationIndex++; }
                                     else { oneShotAnimationIndex = 0; }
                                 }
                                 else if (shotIntersectPoint.X != 777 && PlayerOne.PrimaryWeaponIteration == 2)
                                 {
                                     oneShotAnimations[oneShotAnimationIndex].Start(pos, missilemine_explosion,
-                                    new Game_Objects.Timer(), 14f, 0, 0.35f, new Microsoft.Xna.Framework.Graphics.Color(255, 255, 255, 130));
+                                    new Game_Objects.Timer(), 14f, 0, 0.35f, new Microsoft.Xna.Framework.Color(255, 255, 255, 130));
                                     if (oneShotAnimationIndex < 11) { oneShotAnimationIndex++; }
                                     else { oneShotAnimationIndex = 0; }
                                 }
                                 else if (shotIntersectPoint.X != 777 && PlayerOne.PrimaryWeaponIteration == 3)
                                 {
                                     oneShotAnimations[oneShotAnimationIndex].Start(pos, missilemine_explosion,
-                                    new Game_Objects.Timer(), 14f, 0, 0.35f, new Microsoft.Xna.Framework.Graphics.Color(255, 255, 255, 130));
+                                    new Game_Objects.Timer(), 14f, 0, 0.35f, new Microsoft.Xna.Framework.Color(255, 255, 255, 130));
                                     if (oneShotAnimationIndex < 11) { oneShotAnimationIndex++; }
                                     else { oneShotAnimationIndex = 0; }
                                 }
