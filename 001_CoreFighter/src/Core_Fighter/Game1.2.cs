@@ -33,7 +33,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, saveName);
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
 
             loadedSave = (ImmobileObject[])binaryFormatter.Deserialize(fileStream);
 
@@ -288,7 +288,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "savedlevel.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
 
             loadedSave = (string)binaryFormatter.Deserialize(fileStream);
 
@@ -308,7 +308,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "optionssaved.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
 
             loadedSave = (OptionsSave)binaryFormatter.Deserialize(fileStream);
 
@@ -326,7 +326,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "savedclass.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
 
             loadedSave = (string)binaryFormatter.Deserialize(fileStream);
 
@@ -346,7 +346,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "savedname.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
 
             loadedSave = (string)binaryFormatter.Deserialize(fileStream);
 
@@ -366,7 +366,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "savedplayer.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
 
             loadedSave = (PlayerShip)binaryFormatter.Deserialize(fileStream);
 
@@ -407,7 +407,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, saveName);
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
 
             loadedSave = (WeaponUpgrade[])binaryFormatter.Deserialize(fileStream);
 
@@ -426,7 +426,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, saveName);
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
 
             loadedSave = (WeaponUpgrade[])binaryFormatter.Deserialize(fileStream);
 
@@ -446,7 +446,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, saveName);
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
 
             loadedSave = (ShipUpgrade[])binaryFormatter.Deserialize(fileStream);
 
@@ -466,7 +466,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, saveName);
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
 
             loadedSave = (NodeObject[])binaryFormatter.Deserialize(fileStream);
 
@@ -485,7 +485,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, saveName);
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
 
             loadedSave = (StartObject[])binaryFormatter.Deserialize(fileStream);
 
@@ -504,7 +504,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, saveName);
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
 
             loadedSave = (EnemyObject[])binaryFormatter.Deserialize(fileStream);
 
@@ -547,7 +547,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, saveName);
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
 
             loadedSave = (AllyObject[])binaryFormatter.Deserialize(fileStream);
 
@@ -566,7 +566,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "upgradestrings.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
 
             loadedSave = (string[])binaryFormatter.Deserialize(fileStream);
 
@@ -585,7 +585,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, saveName);
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
 
             loadedSave = (Rect[])binaryFormatter.Deserialize(fileStream);
 
@@ -604,7 +604,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, saveName);
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate, FileAccess.Read);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
 
             loadedSave = (Rect[])binaryFormatter.Deserialize(fileStream);
 
@@ -622,7 +622,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "savedplayer.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
             binaryFormatter.Serialize(fileStream, PlayerOne);
             fileStream.Close();
             storageContainer.Dispose();
@@ -637,7 +637,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "savedlevel.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
             binaryFormatter.Serialize(fileStream, currentLevelToSave);
 
             fileStream.Close();
@@ -653,7 +653,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "optionssaved.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
             binaryFormatter.Serialize(fileStream, optionsToSave);
 
             fileStream.Close();
@@ -667,7 +667,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "upgradestrings.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
             binaryFormatter.Serialize(fileStream, p1Upgrades);
 
             fileStream.Close();
@@ -683,7 +683,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "savedclass.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
             binaryFormatter.Serialize(fileStream, shipClassToSave);
 
             fileStream.Close();
@@ -698,7 +698,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "l99_ImmobileObjects.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
             binaryFormatter.Serialize(fileStream, immobileObject);
 
             fileStream.Close();
@@ -712,7 +712,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "l99_EnemyObjects.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
             binaryFormatter.Serialize(fileStream, enemyObject);
 
             fileStream.Close();
@@ -726,7 +726,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "l99_primaryWeaponObjects.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
             binaryFormatter.Serialize(fileStream, primaryWeaponObject);
 
             fileStream.Close();
@@ -741,7 +741,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "l99_secondaryWeaponObjects.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
             binaryFormatter.Serialize(fileStream, secondaryWeaponObject);
 
             fileStream.Close();
@@ -756,7 +756,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "l99_shipUpgradeObjects.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
             binaryFormatter.Serialize(fileStream, shipUpgradeObject);
 
             fileStream.Close();
@@ -770,7 +770,7 @@ namespace Core_Fighter
             string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "l99_NodeObjects.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
-            BinaryFormatter binaryFormatter = new BinaryFormatter();
+            BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
             binaryFormatter.Serialize(fileStream, nodeObject);
 
             fileStream.Close();

@@ -31,7 +31,7 @@ namespace Core_Fighter
             StorageContainer container = device.OpenContainer("playersave");
             String filename = Path.Combine(AppContext.BaseDirectory, "l99_StartObjects.bin");
             FileStream stream = File.Open(filename, FileMode.OpenOrCreate);
-            BinaryFormatter binFormatter = new BinaryFormatter();
+            BinaryFormatter binFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
             binFormatter.Serialize(stream, startObject);
             stream.Close();
             container.Dispose();
@@ -44,7 +44,7 @@ namespace Core_Fighter
             StorageContainer container = device.OpenContainer("playersave");
             String filename = Path.Combine(AppContext.BaseDirectory, "l99_AllyObjects.bin");
             FileStream stream = File.Open(filename, FileMode.OpenOrCreate);
-            BinaryFormatter binFormatter = new BinaryFormatter();
+            BinaryFormatter binFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
             binFormatter.Serialize(stream, allyObject);
             stream.Close();
             container.Dispose();
@@ -57,7 +57,7 @@ namespace Core_Fighter
             StorageContainer container = device.OpenContainer("playersave");
             String filename = Path.Combine(AppContext.BaseDirectory, "l99_CollisionObjects.bin");
             FileStream stream = File.Open(filename, FileMode.OpenOrCreate);
-            BinaryFormatter binFormatter = new BinaryFormatter();
+            BinaryFormatter binFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
             binFormatter.Serialize(stream, collisionObject);
             stream.Close();
             container.Dispose();
@@ -70,7 +70,7 @@ namespace Core_Fighter
             StorageContainer container = device.OpenContainer("playersave");
             String filename = Path.Combine(AppContext.BaseDirectory, "l99_TriggerObjects.bin");
             FileStream stream = File.Open(filename, FileMode.OpenOrCreate);
-            BinaryFormatter binFormatter = new BinaryFormatter();
+            BinaryFormatter binFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
             binFormatter.Serialize(stream, triggerObject);
             stream.Close();
             container.Dispose();
