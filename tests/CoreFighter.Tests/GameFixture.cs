@@ -2,6 +2,8 @@ using System;
 using System.Linq;
 using System.Reflection;
 using Core_Fighter;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 using Xunit;
 
 namespace CoreFighter.Tests
@@ -17,6 +19,7 @@ namespace CoreFighter.Tests
         public GameFixture()
         {
             Game.RunOneFrame();
+            Set("mouseReleasedAfterMMBG", true); // the mouse was up once at the main menu, as for any player
         }
 
         public T Get<T>(string field)
@@ -40,6 +43,31 @@ namespace CoreFighter.Tests
             catch (TargetInvocationException e)
             {
                 throw e.InnerException;
+            }
+        }
+
+        // Runs frames of the game loop (Update and Draw) until the condition holds.
+        public void RunUntil(Func<bool> condition, int maxFrames = 2000)
+        {
+            for (int frame = 0; frame < maxFrames && !condition(); frame++)
+                Game.RunOneFrame();
+            Assert.True(condition(), "the game never reached the expected state");
+        }
+
+        public void Frames(int count)
+        {
+            for (int frame = 0; frame < count; frame++)
+                Game.RunOneFrame();
+        }
+
+        // A left click as HandleMenuMouse sees it: pressed over a point, then released.
+        public void Click(Vector2 position)
+        {
+            foreach (ButtonState button in new[] { ButtonState.Pressed, ButtonState.Released })
+            {
+                Set("mouseState", new MouseState((int)position.X + 2, (int)position.Y + 2, 0, button,
+                    ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released));
+                Call("HandleMenuMouse");
             }
         }
 

@@ -695,7 +695,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("playersave");
 
-            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "l99_ImmobileObjects.bin");
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "l99_immobileObjects.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
@@ -709,7 +709,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("playersave");
 
-            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "l99_EnemyObjects.bin");
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "l99_enemyObjects.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
@@ -767,7 +767,7 @@ namespace Core_Fighter
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("playersave");
 
-            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "l99_NodeObjects.bin");
+            string filename = System.IO.Path.Combine(AppContext.BaseDirectory, "l99_nodeObjects.bin");
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };

@@ -29,7 +29,7 @@ namespace Core_Fighter
             StorageDevice device;
             device = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer container = device.OpenContainer("playersave");
-            String filename = Path.Combine(AppContext.BaseDirectory, "l99_StartObjects.bin");
+            String filename = Path.Combine(AppContext.BaseDirectory, "l99_startObjects.bin");
             FileStream stream = File.Open(filename, FileMode.OpenOrCreate);
             BinaryFormatter binFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
             binFormatter.Serialize(stream, startObject);
@@ -42,7 +42,7 @@ namespace Core_Fighter
             StorageDevice device;
             device = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer container = device.OpenContainer("playersave");
-            String filename = Path.Combine(AppContext.BaseDirectory, "l99_AllyObjects.bin");
+            String filename = Path.Combine(AppContext.BaseDirectory, "l99_allyObjects.bin");
             FileStream stream = File.Open(filename, FileMode.OpenOrCreate);
             BinaryFormatter binFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
             binFormatter.Serialize(stream, allyObject);
@@ -55,7 +55,7 @@ namespace Core_Fighter
             StorageDevice device;
             device = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer container = device.OpenContainer("playersave");
-            String filename = Path.Combine(AppContext.BaseDirectory, "l99_CollisionObjects.bin");
+            String filename = Path.Combine(AppContext.BaseDirectory, "l99_collisionObjects.bin");
             FileStream stream = File.Open(filename, FileMode.OpenOrCreate);
             BinaryFormatter binFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
             binFormatter.Serialize(stream, collisionObject);
@@ -68,7 +68,7 @@ namespace Core_Fighter
             StorageDevice device;
             device = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer container = device.OpenContainer("playersave");
-            String filename = Path.Combine(AppContext.BaseDirectory, "l99_TriggerObjects.bin");
+            String filename = Path.Combine(AppContext.BaseDirectory, "l99_triggerObjects.bin");
             FileStream stream = File.Open(filename, FileMode.OpenOrCreate);
             BinaryFormatter binFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
             binFormatter.Serialize(stream, triggerObject);
