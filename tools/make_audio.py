@@ -1,7 +1,9 @@
 #!/usr/bin/env python3
 """Writes Core Fighter's XACT placeholder audio as MonoGame reads it (shared/xact.md): sounds.xgs with
 the categories the game asks for, "Wave Bank.xwb" holding one short silent 16-bit PCM wave, and
-"Sound Bank.xsb" with every cue the game plays, each in its category. Run from the project root:
+"Sound Bank.xsb" with every cue the game plays, each in its category. A simple XACT sound plays its
+wave once, so the music cues get a two-minute silent wave (at 8 kHz, the least MonoGame takes) and
+the others a tenth of a second. Run from the project root:
 python3 tools/make_audio.py  (writes into Audio/, which the build copies beside the program)"""
 import os, struct
 
@@ -18,7 +20,8 @@ SFX = ["click", "incomingmessage", "decloak", "failtobuy", "weaponammopurchased"
        "mechanicalenemyexplosion", "massdriver2", "lockon", "lightrobotlaser", "heavyrobotgun", "cloak",
        "bullmastodonweapon", "biologicalenemyseesplayer", "drillbeam"]
 CUES = [(name, "SFX") for name in SFX] + [(name, "Musak") for name in MUSIC] + [(name, "thruster1") for name in ENGINE]
-RATE, SAMPLES = 22050, 2205  # a tenth of a second of silence
+# (sample rate, samples) of each wave: 0 for effects, 1 for music
+WAVES = [(22050, 2205), (8000, 8000 * 120)]
 
 
 def prefix(magic):
@@ -42,18 +45,19 @@ def settings():
 
 
 def wave_bank():
-    data_seg = struct.pack("<ii", 0, 1) + BANK.encode("ascii").ljust(64, b"\0") + struct.pack("<iiiiQ", 24, 64, 2048, 0, 0)
-    fmt = 0 | 1 << 2 | RATE << 5 | 2 << 23 | 1 << 31
-    length = SAMPLES * 2
-    entry = struct.pack("<IIIIII", SAMPLES << 4, fmt, 0, length, 0, 0)
-    waves = b"\0" * length
+    data_seg = struct.pack("<ii", 0, len(WAVES)) + BANK.encode("ascii").ljust(64, b"\0") + struct.pack("<iiiiQ", 24, 64, 2048, 0, 0)
+    entries, waves = b"", b""
+    for rate, samples in WAVES:
+        fmt = 0 | 1 << 2 | rate << 5 | 2 << 23 | 1 << 31
+        entries += struct.pack("<IIIIII", samples << 4, fmt, len(waves), samples * 2, 0, 0)
+        waves += b"\0" * (samples * 2)
     header_size = 52
     data_off = header_size
     entry_off = data_off + len(data_seg)
     wave_off = 2048
     head = b"WBND" + struct.pack("<ii", 46, 44)
-    head += struct.pack("<iiiiiiiiii", data_off, len(data_seg), entry_off, len(entry), 0, 0, 0, 0, wave_off, len(waves))
-    body = head + data_seg + entry
+    head += struct.pack("<iiiiiiiiii", data_off, len(data_seg), entry_off, len(entries), 0, 0, 0, 0, wave_off, len(waves))
+    body = head + data_seg + entries
     return body.ljust(wave_off, b"\0") + waves
 
 
@@ -64,7 +68,7 @@ def sound_bank():
     names = b"\0".join(n.encode("ascii") for n, _ in CUES) + b"\0"
     names_off = bank_names_off + len(bank_names)
     sounds_off = names_off + len(names)
-    sounds = b"".join(struct.pack("<BHBhBHHB", 0, CATEGORIES.index(cat), 180, 0, 0, 0, 0, 0) for _, cat in CUES)
+    sounds = b"".join(struct.pack("<BHBhBHHB", 0, CATEGORIES.index(cat), 180, 0, 0, 0, int(cat == "Musak"), 0) for _, cat in CUES)
     cues_off = sounds_off + len(sounds)
     cues = b"".join(struct.pack("<BI", 0, sounds_off + 12 * i) for i in range(len(CUES)))
     head = prefix(b"SDBK") + struct.pack("<HHHHBHHH", len(CUES), 0, 0, 0, 1, len(CUES), len(names), 0)

@@ -71,6 +71,51 @@ namespace CoreFighter.Tests
             }
         }
 
+        public static readonly GameTime Frame = new GameTime(TimeSpan.FromSeconds(10), TimeSpan.FromMilliseconds(16));
+
+        // Keys held down as HandleKeyboard sees them in one frame; Tap presses and releases.
+        public void Hold(params Keys[] keys)
+        {
+            Set("keyboardState", new KeyboardState(keys));
+            Call("HandleKeyboard", Frame);
+        }
+
+        public void Tap(Keys key)
+        {
+            Hold(key);
+            Hold();
+        }
+
+        // Back at the campaign window, as after leaving a game: no level running, no window open.
+        public void AtMainMenu()
+        {
+            foreach (string state in new[] { "gameRunning", "isGameStarted", "atPauseMenu", "atOptionsMenu", "atCreditsMenu",
+                "atControlsMenu", "atOverwriteWindow", "atRefitMenu", "atCharacterSheet", "endOfDemo", "p1Destroyed", "screenFading",
+                "atTutorialMessage1", "atTutorialMessage2", "atTutorialMessage3", "atTutorialMessage4" })
+                Set(state, false);
+            Set("atMainMenu", true);
+            Set("atCampaignMenu", true);
+            Frames(2);
+        }
+
+        // A new campaign as the campaign window's Play starts it, run until the ship is in level 1.
+        public PlayerShip StartCampaign()
+        {
+            AtMainMenu();
+            Call("StartNewGame");
+            RunUntil(() => Get<bool>("gameRunning"));
+            return Get<PlayerShip>("PlayerOne");
+        }
+
+        // Puts the ship inside the first trigger with this code.
+        public Primitives.Rect MoveOntoTrigger(int code)
+        {
+            Primitives.Rect trigger = Get<Primitives.Rect[]>("TriggerList").First(t => t.LinkedTo == code);
+            Get<PlayerShip>("PlayerOne").Position = trigger.CenterPos;
+            Set("playerOneBounds", new Primitives.Circle(30, trigger.CenterPos));
+            return trigger;
+        }
+
         static FieldInfo Field(string name)
         {
             return typeof(Game1).GetField(name, Members) ?? throw new MissingFieldException("Game1", name);

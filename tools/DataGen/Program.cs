@@ -140,17 +140,21 @@ static class Data
         one.Write(folder, 1);
 
         // Level 2, JUNCTION; level 3, GAUNTLET; level 4, WINDOW SHOPPING, whose exit (53) ends the demo.
+        // Each is a tile longer than the one before, so that no exit lies where the next level has a
+        // trigger: the game checks the triggers of a new level once with the ship's old bounds.
         string[] enemyTypes = { "light_robot", "medium_robot", "heavy_robot", "melee_robot" };
         int[] exits = { 51, 52, 53 };
         for (int n = 2; n <= 4; n++)
         {
-            Level level = new Level(new[] { "room_leftright", "corridor_horizontal", "room_leftright",
-                "room_updown", "room_leftright", "corridor_end_right" });
+            string[] tiles = new string[n + 4];
+            for (int t = 0; t < tiles.Length; t++)
+                tiles[t] = t == tiles.Length - 1 ? "corridor_end_right" : t % 3 == 1 ? "corridor_horizontal" : t % 3 == 2 ? "room_updown" : "room_leftright";
+            Level level = new Level(tiles);
             for (int e = 0; e < 2 + n; e++)
                 level.AddEnemy(enemyTypes[e % enemyTypes.Length], 900 + e * 350, e % 2 == 0 ? 120 : -120);
             level.AddImmobile("refit_port", Level.At(1536, 0));
             level.AddTrigger(1, 1476, -60, 120, 120);
-            level.AddTrigger(exits[n - 2], 2400, -200, 400, 120);
+            level.AddTrigger(exits[n - 2], (tiles.Length - 1) * 512 - 160, -200, 400, 120);
             level.Write(folder, n);
         }
     }
