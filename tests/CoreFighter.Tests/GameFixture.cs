@@ -16,9 +16,17 @@ namespace CoreFighter.Tests
 
         public readonly Game1 Game = new Game1();
 
+        // Where the campaign window's ship selector stood, and whether the light ship was selected, in the main menu's first frame.
+        public readonly (Vector2 Selector, bool LightShip) FirstMenuFrame;
+
         public GameFixture()
         {
             Game.RunOneFrame();
+            // A player's start: a click past the splash screen, then a key at "PRESS ANY KEY".
+            Click(Vector2.Zero);
+            Tap(Keys.Space);
+            Game.RunOneFrame();
+            FirstMenuFrame = (Get<Vector2>("shipSelectorPos"), Get<bool>("newLightShipSelected"));
             Set("mouseReleasedAfterMMBG", true); // the mouse was up once at the main menu, as for any player
         }
 

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
 using Xunit;
@@ -34,6 +35,7 @@ namespace CoreFighter.Tests
                 "characterSheetWindow", "achievementsMenu", "buttonFlash", "blackPixel" })
                 Assert.True(game.Get<Texture2D>(texture).Width > 0, texture);
             Assert.All(game.Get<Texture2D[]>("mediumShipMoving"), t => Assert.NotNull(t));
+            Assert.Equal((game.Get<Vector2>("campaignWindowPos") + new Vector2(116, -144), true), game.FirstMenuFrame);
         }
 
         [Fact]

@@ -475,7 +475,7 @@ namespace Core_Fighter
         private bool gameRunning = false;
 
         //new player ship selected
-        private bool newLightShipSelected = true;
+        private bool newLightShipSelected = false;
         private bool newMediumShipSelected = false;
         private bool newHeavyShipSelected = false;
 
