@@ -7,7 +7,7 @@ namespace Game_Objects
     [Serializable]
     public class Timer
     {
-        protected long timeElapsed;
+        protected double timeElapsed;
 
         public Timer()
         {
@@ -23,7 +23,7 @@ namespace Game_Objects
         {
             if (timeElapsed < long.MaxValue)
             {
-                timeElapsed += gameTime.ElapsedGameTime.Milliseconds;
+                timeElapsed += gameTime.ElapsedGameTime.TotalMilliseconds;
             }
         }
 
@@ -31,7 +31,7 @@ namespace Game_Objects
 
         public long TimeElapsed
         {
-            get { return timeElapsed; }
+            get { return (long)timeElapsed; }
             set { timeElapsed = value; }
         }
 

@@ -114,7 +114,7 @@ namespace CoreFighter.Tests
         }
 
         [Fact]
-        public void Job5_KeysMoveTheShipAndAWallStopsIt()
+        public void Job5_KeysMoveTheShipAWallStopsItAndHitsTakeShieldsFirst()
         {
             PlayerShip player = game.StartCampaign();
             Vector2 start = player.Position;
@@ -130,8 +130,18 @@ namespace CoreFighter.Tests
             player.Position = new Vector2(player.Position.X, wall.Bottom + 10);
             game.Set("playerOneBounds", new Circle(30, player.Position));
             game.Set("playerOneCollidingBox", game.Call("GetIsPlayerCollidingWithBoxes"));
+            player.Shields = game.Get<int>("boxDamageAmount") + 1;
+            player.Armor = player.MaxArmor;
             game.Call("CollisionResponseBoxesP1");
             Assert.True(player.Position.Y >= wall.Bottom + 30);
+            Assert.Equal((1f, player.MaxArmor), (player.Shields, player.Armor));
+
+            // Ramming a light robot costs 5: shields just above it take it all.
+            EnemyObject[] enemies = game.Get<EnemyObject[]>("EnemyList");
+            game.Set("playerOneCollidingEnemy", Array.FindIndex(enemies, e => e.Type == "light_robot" && e.ObjectActive));
+            player.Shields = 6;
+            game.Call("CollisionResponseEnemiesP1");
+            Assert.Equal((1f, player.MaxArmor), (player.Shields, player.Armor));
         }
 
         [Fact]
@@ -292,6 +302,14 @@ namespace CoreFighter.Tests
             game.Click(game.Get<Vector2>("campaignButtonPos"));
             Assert.False(game.Get<bool>("atPauseMenu"));
             Assert.True(game.Get<bool>("gameRunning"));
+
+            // Esc pauses the level's music, and Esc at the pause menu resumes it.
+            game.Frames(1);
+            game.Tap(Keys.Escape);
+            Assert.True(game.Get<Cue>("music").IsPaused);
+            game.Tap(Keys.Escape);
+            Assert.True(game.Get<bool>("gameRunning"));
+            Assert.False(game.Get<Cue>("music").IsPaused);
         }
 
         [Theory]

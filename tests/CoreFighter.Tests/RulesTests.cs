@@ -76,6 +76,14 @@ namespace CoreFighter.Tests
 
             timer.RestartTimer();
             Assert.Equal(0, timer.TimeElapsed);
+
+            // Whole seconds and fractions of a millisecond count too: three 60 Hz frames are 50 ms.
+            timer.UpdateTimer(new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(1.5)));
+            Assert.Equal(1500, timer.TimeElapsed);
+            timer.RestartTimer();
+            for (int step = 0; step < 3; step++)
+                timer.UpdateTimer(new GameTime(TimeSpan.Zero, TimeSpan.FromTicks(166667)));
+            Assert.Equal(50, timer.TimeElapsed);
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Core_Fighter;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Xunit;
 
 namespace CoreFighter.Tests
@@ -54,6 +55,7 @@ namespace CoreFighter.Tests
             Assert.Equal("Frag Cannon 1", back.PrimaryWeapon);
             Assert.Equal("heavyShip", back.Type);
             Assert.Equal("HEAVY FIGHTER", game.Get<string>("shipClass"));
+            Assert.Same(game.Get<Texture2D[]>("heavyShipStartEndMove")[0], ((PlayerShip)game.Call("LoadPlayer")).Graphic);
             Assert.Equal("Armor Upgrade 1", game.Get<string[]>("p1Upgrades")[0]);
             Assert.Contains(game.Get<Primitives.Rect[]>("TriggerList"), t => t.LinkedTo == 50);
         }

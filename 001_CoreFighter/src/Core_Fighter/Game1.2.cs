@@ -375,21 +375,21 @@ namespace Core_Fighter
 
             if (loadedSave.Type == "lightShip")
             {
-                PlayerOne.Graphic = lightShipStartEndMove[0];
+                loadedSave.Graphic = lightShipStartEndMove[0];
                 newLightShipSelected = true;
                 newMediumShipSelected = false;
                 newHeavyShipSelected = false;
             }
             else if (loadedSave.Type == "mediumShip")
             {
-                PlayerOne.Graphic = mediumShipStartEndMove[0];
+                loadedSave.Graphic = mediumShipStartEndMove[0];
                 newMediumShipSelected = true;
                 newLightShipSelected = false;
                 newHeavyShipSelected = false;
             }
             else
             {
-                PlayerOne.Graphic = heavyShipStartEndMove[0];
+                loadedSave.Graphic = heavyShipStartEndMove[0];
                 newLightShipSelected = false;
                 newMediumShipSelected = false;
                 newHeavyShipSelected = true;

@@ -366,7 +366,7 @@ namespace Core_Fighter
                 }
                 else if (keyboardState.IsKeyUp(Keys.Escape) && escapePressed && !gameRunning && atPauseMenu && isGameStarted && !endOfDemo)
                 {
-                    music.Pause();
+                    music.Resume();
                     escapePressed = false;
                     gameRunning = true;
                     atPauseMenu = false;

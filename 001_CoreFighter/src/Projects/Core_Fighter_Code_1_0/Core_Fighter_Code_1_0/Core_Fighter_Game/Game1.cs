@@ -117,7 +117,7 @@ namespace Core_Fighter
                 }
                 //Take damage off the shields.
                 //If shields are less than 0 then take damage off armour.
-                if (PlayerOne.Shields <= playerCollisionDamage)
+                else if (PlayerOne.Shields <= playerCollisionDamage)
                 {
                     PlayerOne.AchTakenDamage = true;
                     soundBank.PlayCue("playerarmorhitswall1");
@@ -198,7 +198,7 @@ namespace Core_Fighter
                     PlayerOne.Shields -= boxDamageAmount;
                 }
                 //Take damage off the armour if possible.
-                if (PlayerOne.Shields <= boxDamageAmount)
+                else if (PlayerOne.Shields <= boxDamageAmount)
                 {
                     PlayerOne.AchTakenDamage = true;
                     soundBank.PlayCue("playerarmorhitswall1");
