@@ -124,21 +124,6 @@ namespace Core_Fighter
 
             else if (atOptionsMenu)
             {
-                if (playerWeaponDifficultyMultiplier == 1)
-                {
-                    difficultyPos.X = musicVolumeBarPos.X + 6;
-                    difficulty = "Average";
-                }
-                if (playerWeaponDifficultyMultiplier == EASYDIFFICULTY)
-                {
-                    difficultyPos.X = musicVolumeBarPos.X + 11;
-                    difficulty = "Novice";
-                }
-                if (playerWeaponDifficultyMultiplier == HARDDIFFICULTY)
-                {
-                    difficultyPos.X = musicVolumeBarPos.X + 8;
-                    difficulty = "Veteran";
-                }
                 optionsWindowPos.X = campaignWindowPos.X;
                 optionsWindowPos.Y = campaignWindowPos.Y - 49;
 
@@ -168,6 +153,22 @@ namespace Core_Fighter
                 musicRightArrowPos.Y = musicVolumeBarPos.Y;
 
                 difficultyPos.Y = musicVolumeBarPos.Y + 45;
+
+                if (playerWeaponDifficultyMultiplier == 1)
+                {
+                    difficultyPos.X = musicVolumeBarPos.X + 6;
+                    difficulty = "Average";
+                }
+                if (playerWeaponDifficultyMultiplier == EASYDIFFICULTY)
+                {
+                    difficultyPos.X = musicVolumeBarPos.X + 11;
+                    difficulty = "Novice";
+                }
+                if (playerWeaponDifficultyMultiplier == HARDDIFFICULTY)
+                {
+                    difficultyPos.X = musicVolumeBarPos.X + 8;
+                    difficulty = "Veteran";
+                }
 
                 difficultyLeftArrowPos.X = musicLeftArrowPos.X;
                 difficultyLeftArrowPos.Y = musicVolumeBarPos.Y + 45;

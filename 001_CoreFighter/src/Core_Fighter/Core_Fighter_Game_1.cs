@@ -411,22 +411,25 @@ namespace Core_Fighter
 			if (restartLoopSound)
 			{
 				EnemyList[0].Graphic = content.Load<Texture2D>(@"Enemies\bossqueen");
-				EnemyList[0].Speed = 1f;
-				EnemyList[0].Shields = COLLISIONBOXAMOUNT;
-				EnemyList[0].Armor = COLLISIONBOXAMOUNT;
 				enemyActiveBounds[0].Pos = EnemyList[0].Position;
 				enemyActiveBounds[0].Radius = 140f;
-				EnemyList[0].Velocity = new Vector2(0, 0);
-				EnemyList[0].PrimaryCycleTimer = new Timer();
-				EnemyList[0].SecondaryCycleTimer = new Timer();
-				EnemyList[0].CollidingTimer = new Timer();
-				EnemyList[0].WakeUpTimer = new Timer();
-				EnemyList[0].PrimarySpeed = 32000f;
-				EnemyList[0].PrimaryCycle = 900;
-				EnemyList[0].PrimaryDamage = 12f;
 				EnemyList[0].WeaponGraphic = acid_impact[1];
-				EnemyList[0].ShieldFlash = new Timer();
-				EnemyList[0].ShieldFlash.TimeElapsed = 131;
+				if (levelNumber != 99)
+				{
+					EnemyList[0].Speed = 1f;
+					EnemyList[0].Shields = COLLISIONBOXAMOUNT;
+					EnemyList[0].Armor = COLLISIONBOXAMOUNT;
+					EnemyList[0].Velocity = new Vector2(0, 0);
+					EnemyList[0].PrimaryCycleTimer = new Timer();
+					EnemyList[0].SecondaryCycleTimer = new Timer();
+					EnemyList[0].CollidingTimer = new Timer();
+					EnemyList[0].WakeUpTimer = new Timer();
+					EnemyList[0].PrimarySpeed = 32000f;
+					EnemyList[0].PrimaryCycle = 900;
+					EnemyList[0].PrimaryDamage = 12f;
+					EnemyList[0].ShieldFlash = new Timer();
+					EnemyList[0].ShieldFlash.TimeElapsed = 131;
+				}
 			}
 
 		}

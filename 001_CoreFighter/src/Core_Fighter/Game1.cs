@@ -101,7 +101,7 @@ namespace Core_Fighter
 
                 if (EnemyList[whichEnemy].Type == "melee_robot" || EnemyList[whichEnemy].Type == "light_robot" || EnemyList[whichEnemy].Type == "medium_robot" || EnemyList[whichEnemy].Type == "heavy_robot")
                 {
-                    oneShotAnimations[oneShotAnimationIndex].Start(EnemyList[whichEnemy].Position, explosion3, new Timer(), 18.0f, EnemyList[whichEnemy].Rotation + rand.Next(-1, 1), tempRot, Color.White);
+                    oneShotAnimations[oneShotAnimationIndex].Start(EnemyList[whichEnemy].Position, explosion3, new Timer(), 18.0f, EnemyList[whichEnemy].Rotation + rand.Next(-1, 2), tempRot, Color.White);
 
                     if (oneShotAnimationIndex < 11)
                     {
@@ -118,7 +118,7 @@ namespace Core_Fighter
                 {
                     if (EnemyList[whichEnemy].Type == "bull" || EnemyList[whichEnemy].Type == "mastodon" || EnemyList[whichEnemy].Type == "spitter" || EnemyList[whichEnemy].Type == "kamikaze")
                     {
-                        oneShotAnimations[oneShotAnimationIndex].Start(EnemyList[whichEnemy].Position, bioExplosion, new Timer(), 18.0f, EnemyList[whichEnemy].Rotation + rand.Next(-1, 1), tempRot, Color.White);
+                        oneShotAnimations[oneShotAnimationIndex].Start(EnemyList[whichEnemy].Position, bioExplosion, new Timer(), 18.0f, EnemyList[whichEnemy].Rotation + rand.Next(-1, 2), tempRot, Color.White);
 
                         if (oneShotAnimationIndex < 11)
                         {
@@ -133,7 +133,7 @@ namespace Core_Fighter
                 }
                 else
                 {
-                    oneShotAnimations[oneShotAnimationIndex].Start(EnemyList[whichEnemy].Position, bioExplosion, new Timer(), 40.0f, EnemyList[whichEnemy].Rotation + rand.Next(-1, 1), 5.5f, Color.White);
+                    oneShotAnimations[oneShotAnimationIndex].Start(EnemyList[whichEnemy].Position, bioExplosion, new Timer(), 40.0f, EnemyList[whichEnemy].Rotation + rand.Next(-1, 2), 5.5f, Color.White);
 
                     if (oneShotAnimationIndex < 11)
                     {
@@ -445,6 +445,7 @@ namespace Core_Fighter
                 p1Destroyed = false;
                 PlayerOne.Armor = PlayerOne.MaxArmor;
                 PlayerOne.Shields = PlayerOne.MaxShields;
+                int energyLost = Math.Min(PlayerOne.Energy, 5);
                 if (PlayerOne.Energy - 5 >= 0)
                 {
                     PlayerOne.Energy -= 5;
@@ -470,7 +471,7 @@ namespace Core_Fighter
                 }
                 if (energyGainedPosIndex != 777)
                 {
-                    energyGainedAmount[energyGainedPosIndex] = -5;
+                    energyGainedAmount[energyGainedPosIndex] = -energyLost;
                 }
 
                 float hullDamage = (1 - (PlayerOne.Armor / PlayerOne.MaxArmor)) * 255;

@@ -87,12 +87,12 @@ namespace Core_Fighter
 							//convenient door opening stuff
 							if(TriggerList[t].LinkedTo >= 11 && TriggerList[t].LinkedTo <= 36)//all upgrade stations
 							{
-								ImmobileList[TriggerList[t].EffectLinkedTo].DoorOpen = true;
-								
 								if(ImmobileList[TriggerList[t].EffectLinkedTo].DoorOpen == false)
 								{
 									soundBank.PlayCue("incomingmessage");
 								}
+								
+								ImmobileList[TriggerList[t].EffectLinkedTo].DoorOpen = true;
 							}
 							//upgrades
 							if(TriggerList[t].LinkedTo == 11 && shipUpgrades[9].Unlocked == false)
@@ -795,7 +795,7 @@ namespace Core_Fighter
 						for(int i = 0; i < 150; i++)
 						{
 							
-							if(GetIsPointInsideCircle(p1Projectiles[p].Position + (positionForVelocity * VELOCITYCOMPENSATE), enemyActiveBounds[i]) && enemiesActive[i].ObjectActive == true) //if projectile-> radar circle boundsCircle
+							if(GetIsPointInsideCircle(p1Projectiles[p].Position + (positionForVelocity * VELOCITYCOMPENSATE), enemyActiveBounds[i]) && enemiesActive[i].ObjectActive == true && p1Projectiles[p].Active) //if projectile-> radar circle boundsCircle
 							{
 								//see if in worldspace
 								if(enemiesActiveRefs[i] != 777 && GetIsPointInsideRect(p1Projectiles[p].Position, screenRect.Pos, screenRect.Width, screenRect.Height))
@@ -822,7 +822,7 @@ namespace Core_Fighter
 									if(EnemyList[enemiesActiveRefs[i]].Shields >= PlayerOne.PrimaryDamage + pulseBonus)
 									{
 										
-										lastP1ProjectileCollision = i;
+										lastP1ProjectileCollision = enemiesActiveRefs[i];
 										EnemyList[enemiesActiveRefs[i]].ShieldFlash.RestartTimer();
 										
 										soundBank.PlayCue("enemyshieldhit");

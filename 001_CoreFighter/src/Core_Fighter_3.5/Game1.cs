@@ -93,24 +93,6 @@ namespace Core_Fighter
 
             if (atOptionsMenu == true)
             {
-                if (playerWeaponDifficultyMultiplier == 1.0f)
-                {
-                    difficultyPos.X = musicVolumeBarPos.X + 6;
-                    difficulty = "Average";
-                }
-
-                if (playerWeaponDifficultyMultiplier == EASYDIFFICULTY)
-                {
-                    difficultyPos.X = musicVolumeBarPos.X + 11;
-                    difficulty = "Novice";
-                }
-
-                if (playerWeaponDifficultyMultiplier == HARDDIFFICULTY)
-                {
-                    difficultyPos.X = musicVolumeBarPos.X + 8;
-                    difficulty = "Veteran";
-                }
-
                 mainWindowPos.X = (screenWidth / 2) - 315;
                 mainWindowPos.Y = (screenHeight / 2) - 145;
                 mainWindowOrigin = new Vector2(mainWindow.Width / 2, mainWindow.Height / 2);
@@ -155,6 +137,24 @@ namespace Core_Fighter
                 musicRightArrowPos.Y = musicVolumeBarPos.Y;
 
                 difficultyPos.Y = musicVolumeBarPos.Y + 45;
+
+                if (playerWeaponDifficultyMultiplier == 1.0f)
+                {
+                    difficultyPos.X = musicVolumeBarPos.X + 6;
+                    difficulty = "Average";
+                }
+
+                if (playerWeaponDifficultyMultiplier == EASYDIFFICULTY)
+                {
+                    difficultyPos.X = musicVolumeBarPos.X + 11;
+                    difficulty = "Novice";
+                }
+
+                if (playerWeaponDifficultyMultiplier == HARDDIFFICULTY)
+                {
+                    difficultyPos.X = musicVolumeBarPos.X + 8;
+                    difficulty = "Veteran";
+                }
 
                 difficultyLeftArrowPos.X = musicLeftArrowPos.X;
                 difficultyLeftArrowPos.Y = musicVolumeBarPos.Y + 45;

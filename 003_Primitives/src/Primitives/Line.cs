@@ -78,10 +78,10 @@ namespace Primitives
                 return new Vector2(777, 777);
             }
 
-            float topDistance = 10000;
-            float bottomDistance = 10000;
-            float leftDistance = 10000;
-            float rightDistance = 10000;
+            float topDistance = float.MaxValue;
+            float bottomDistance = float.MaxValue;
+            float leftDistance = float.MaxValue;
+            float rightDistance = float.MaxValue;
 
             if (intersectsTop)
             {

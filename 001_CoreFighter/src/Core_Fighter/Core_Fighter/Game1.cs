@@ -531,7 +531,8 @@ namespace Core_Fighter
 
             //calculate the direction to the mouse
             p1ShootDirection = mousePos - camera.getRenderPos(PlayerOne.Position);
-            p1ShootDirection.Normalize();
+            if (p1ShootDirection != Vector2.Zero)
+                p1ShootDirection.Normalize();
 
             if (p1SniperTimer.TimeElapsed > 500 && PlayerOne.PrimaryFiringBehavior == "sniper")
             {

@@ -168,7 +168,7 @@ namespace Core_Fighter
                     screenRect.Height = screenHeight;
                     screenRect.Width = screenWidth;
 
-                    screenRectBig.Pos = camera.Position - new Vector2(screenWidth * 0.25f, screenHeight * 0.25f);
+                    screenRectBig.Pos = camera.Position - new Vector2(screenWidth * 0.5f, screenHeight * 0.5f);
                     screenRectBig.Height = screenHeight * 2;
                     screenRectBig.Width = screenWidth * 2;
 

@@ -35,7 +35,7 @@ protected void HandleMouse(Microsoft.Xna.Framework.GameTime gameTime)
                         PlayerOne.AchShotsFired++;
                         if (PlayerOne.PrimaryWeaponIteration == 1)
                         {
-                            int RandomNumber = rand.Next(0, 4);
+                            int RandomNumber = rand.Next(0, 5);
                             int RotAmt = 600;
                             if (RandomNumber == 0)
                             { RotAmt = 600; }
@@ -66,7 +66,7 @@ protected void HandleMouse(Microsoft.Xna.Framework.GameTime gameTime)
                         }
                         else if (PlayerOne.PrimaryWeaponIteration == 2)
                         {
-                            int RandomNumber = rand.Next(0, 4);
+                            int RandomNumber = rand.Next(0, 5);
                             int RotAmt = 600;
                             if (RandomNumber == 0)
                             { RotAmt = 600; }
@@ -100,12 +100,15 @@ protected void HandleMouse(Microsoft.Xna.Framework.GameTime gameTime)
                             { p1ProjectileIndex = 0; }
 
                             p1PrimaryFireTimer.RestartTimer();
-                            PlayerOne.PrimaryAmmo -= PlayerOne.PrimaryAmmoCost;
+                            if (PlayerOne.PrimaryAmmo >= PlayerOne.PrimaryAmmoCost)
+                            { PlayerOne.PrimaryAmmo -= PlayerOne.PrimaryAmmoCost; }
+                            else
+                            { PlayerOne.PrimaryAmmo = 0; }
                             soundBank.PlayCue("machinegun");
                         }
                         else if (PlayerOne.PrimaryWeaponIteration == 3)
                         {
-                            int RandomNumber = rand.Next(0, 4);
+                            int RandomNumber = rand.Next(0, 5);
                             int RotAmt = 600;
                             if (RandomNumber == 0)
                             { RotAmt = 600; }
@@ -149,7 +152,10 @@ protected void HandleMouse(Microsoft.Xna.Framework.GameTime gameTime)
                             { p1ProjectileIndex = 0; }
 
                             p1PrimaryFireTimer.RestartTimer();
-                            PlayerOne.PrimaryAmmo -= PlayerOne.PrimaryAmmoCost;
+                            if (PlayerOne.PrimaryAmmo >= PlayerOne.PrimaryAmmoCost)
+                            { PlayerOne.PrimaryAmmo -= PlayerOne.PrimaryAmmoCost; }
+                            else
+                            { PlayerOne.PrimaryAmmo = 0; }
                             soundBank.PlayCue("machinegun");
                         }
                     }
@@ -212,7 +218,10 @@ protected void HandleMouse(Microsoft.Xna.Framework.GameTime gameTime)
                                 else if (p1ProjectileIndex >= 99)
                                 { p1ProjectileIndex = 0; }
                             }
-                            PlayerOne.PrimaryAmmo -= PlayerOne.PrimaryAmmoCost;
+                            if (PlayerOne.PrimaryAmmo >= PlayerOne.PrimaryAmmoCost)
+                            { PlayerOne.PrimaryAmmo -= PlayerOne.PrimaryAmmoCost; }
+                            else
+                            { PlayerOne.PrimaryAmmo = 0; }
                             p1PrimaryFireTimer.RestartTimer();
                             soundBank.PlayCue("fragcannon1");
                         }
@@ -244,7 +253,10 @@ protected void HandleMouse(Microsoft.Xna.Framework.GameTime gameTime)
                                 else if (p1ProjectileIndex >= 99)
                                 { p1ProjectileIndex = 0; }
                             }
-                            PlayerOne.PrimaryAmmo -= PlayerOne.PrimaryAmmoCost;
+                            if (PlayerOne.PrimaryAmmo >= PlayerOne.PrimaryAmmoCost)
+                            { PlayerOne.PrimaryAmmo -= PlayerOne.PrimaryAmmoCost; }
+                            else
+                            { PlayerOne.PrimaryAmmo = 0; }
                             p1PrimaryFireTimer.RestartTimer();
                             soundBank.PlayCue("fragcannon1");
                         }
@@ -555,14 +567,14 @@ protected void HandleMouse(Microsoft.Xna.Framework.GameTime gameTime)
                                     if (oneShotAnimationIndex < 11) { oneShotAnimationIndex++; }
                                     else { oneShotAnimationIndex = 0; }
                                 }
-                                else if (shotIntersectPoint.X != 777 && PlayerOne.PrimaryWeaponIteration == 2)
+                                else if (PlayerOne.PrimaryWeaponIteration == 2)
                                 {
                                     oneShotAnimations[oneShotAnimationIndex].Start(pos, missilemine_explosion,
                                     new Game_Objects.Timer(), 14f, 0, 0.35f, new Microsoft.Xna.Framework.Color(255, 255, 255, 130));
                                     if (oneShotAnimationIndex < 11) { oneShotAnimationIndex++; }
                                     else { oneShotAnimationIndex = 0; }
                                 }
-                                else if (shotIntersectPoint.X != 777 && PlayerOne.PrimaryWeaponIteration == 3)
+                                else if (PlayerOne.PrimaryWeaponIteration == 3)
                                 {
                                     oneShotAnimations[oneShotAnimationIndex].Start(pos, missilemine_explosion,
                                     new Game_Objects.Timer(), 14f, 0, 0.35f, new Microsoft.Xna.Framework.Color(255, 255, 255, 130));

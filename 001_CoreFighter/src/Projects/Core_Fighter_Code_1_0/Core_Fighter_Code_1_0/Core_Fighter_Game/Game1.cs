@@ -504,7 +504,7 @@ namespace Core_Fighter
             {
                 //Update player one's graphic for thruster.
                 //If the player is moving fully into the game state, move onto the update for each move state.
-                if (p1Moving && p1ThrusterStartFrameRef > lightShipStartEndMove.Length)         //Check to see if all of the thrust beginning sequences have been played.
+                if (p1Moving && p1ThrusterStartFrameRef >= lightShipStartEndMove.Length)         //Check to see if all of the thrust beginning sequences have been played.
                 {
                     //Check to see if the update timer has ended before the next update can be performed.
                     if (p1ThrusterMovingTimer.TimeElapsed > animSpeed)
@@ -563,7 +563,7 @@ namespace Core_Fighter
             {
                 //Update player one's graphic for thruster.
                 //If the player is moving fully into the game state, move onto the update for each move state.
-                if (p1Moving && p1ThrusterStartFrameRef > mediumShipStartEndMove.Length)         //Check to see if all of the thrust beginning sequences have been played.
+                if (p1Moving && p1ThrusterStartFrameRef >= mediumShipStartEndMove.Length)         //Check to see if all of the thrust beginning sequences have been played.
                 {
                     //Check to see if the update timer has ended before the next update can be performed.
                     if (p1ThrusterMovingTimer.TimeElapsed > animSpeed)
@@ -622,7 +622,7 @@ namespace Core_Fighter
             {
                 //Update player one's graphic for thruster.
                 //If the player is moving fully into the game state, move onto the update for each move state.
-                if (p1Moving && p1ThrusterStartFrameRef > heavyShipStartEndMove.Length)         //Check to see if all of the thrust beginning sequences have been played.
+                if (p1Moving && p1ThrusterStartFrameRef >= heavyShipStartEndMove.Length)         //Check to see if all of the thrust beginning sequences have been played.
                 {
                     //Check to see if the update timer has ended before the next update can be performed.
                     if (p1ThrusterMovingTimer.TimeElapsed > animSpeed)
