@@ -43,12 +43,12 @@ namespace Primitives
             return false;
         }
 
-        public Vector2 GetIntersectsRect(Rect rect, byte useless)
+        public Vector2 GetIntersectionPoint(Rect rect)
         {
-            Vector2 pointTop = IntersectionOfTwoLines(point1, point2, rect.TopLeft, rect.TopRight, 0);
-            Vector2 pointBottom = IntersectionOfTwoLines(point1, point2, rect.BottomLeft, rect.BottomRight, 0);
-            Vector2 pointLeft = IntersectionOfTwoLines(point1, point2, rect.TopLeft, rect.BottomLeft, 0);
-            Vector2 pointRight = IntersectionOfTwoLines(point1, point2, rect.TopRight, rect.BottomRight, 0);
+            Vector2 pointTop = IntersectionPointOfTwoLines(point1, point2, rect.TopLeft, rect.TopRight);
+            Vector2 pointBottom = IntersectionPointOfTwoLines(point1, point2, rect.BottomLeft, rect.BottomRight);
+            Vector2 pointLeft = IntersectionPointOfTwoLines(point1, point2, rect.TopLeft, rect.BottomLeft);
+            Vector2 pointRight = IntersectionPointOfTwoLines(point1, point2, rect.TopRight, rect.BottomRight);
 
             bool intersectsTop = false;
             bool intersectsBottom = false;
@@ -152,14 +152,12 @@ namespace Primitives
             return true;
         }
 
-        public Vector2 IntersectionOfTwoLines(Vector2 a, Vector2 b, Vector2 c, Vector2 d, byte useless)
+        public Vector2 IntersectionPointOfTwoLines(Vector2 a, Vector2 b, Vector2 c, Vector2 d)
         {
-            bool intersection = true;
             double denominator, numerator1, numerator2, r, s;
             denominator = ((b.X - a.X) * (d.Y - c.Y)) - ((b.Y - a.Y) * (d.X - c.X));
             if (denominator == 0)
             {
-                intersection = false;
                 return new Vector2(777,777);
             }
 
@@ -173,18 +171,10 @@ namespace Primitives
             if (r < 0 || r > 1 || s < 0 || s > 1)
             {
                 // if they're outside those bounds then they intersect outside the bounds of the line
-                intersection = false;
                 return new Vector2(777,777);
             }
 
-            if (intersection)
-            {
-                return new Vector2 { X = (float)(a.X + (r * (b.X - a.X))), Y = (float)(a.Y + (r * (b.Y - a.Y))) };
-            }
-            else
-            {
-                return new Vector2(777, 777);
-            }
+            return new Vector2 { X = (float)(a.X + (r * (b.X - a.X))), Y = (float)(a.Y + (r * (b.Y - a.Y))) };
         }
 
     }

@@ -59,9 +59,9 @@ namespace CoreFighter.Tests
         {
             Rect wall = new Rect(new Vector2(100, 0), 100, 20);
 
-            Assert.Equal(new Vector2(100, 50), new Line(new Vector2(0, 50), new Vector2(200, 50)).GetIntersectsRect(wall, 0));
-            Assert.Equal(new Vector2(120, 50), new Line(new Vector2(200, 50), new Vector2(0, 50)).GetIntersectsRect(wall, 0));
-            Assert.Equal(new Vector2(777, 777), new Line(new Vector2(0, 150), new Vector2(200, 150)).GetIntersectsRect(wall, 0));
+            Assert.Equal(new Vector2(100, 50), new Line(new Vector2(0, 50), new Vector2(200, 50)).GetIntersectionPoint(wall));
+            Assert.Equal(new Vector2(120, 50), new Line(new Vector2(200, 50), new Vector2(0, 50)).GetIntersectionPoint(wall));
+            Assert.Equal(new Vector2(777, 777), new Line(new Vector2(0, 150), new Vector2(200, 150)).GetIntersectionPoint(wall));
         }
 
         [Fact]

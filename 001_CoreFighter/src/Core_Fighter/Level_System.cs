@@ -390,7 +390,7 @@ namespace Core_Fighter
 			
 			for(int t = 0; t < COLLISIONBOXAMOUNT; t++)
 			{
-				shotIntersectPoint = line.GetIntersectsRect(CollisionBoxList[t], 0);
+				shotIntersectPoint = line.GetIntersectionPoint(CollisionBoxList[t]);
 				if(shotIntersectPoint.X != 777)
 				{
 					if(closestBox == 777)
@@ -421,19 +421,19 @@ namespace Core_Fighter
 			
 			if(closestDistance < secondClosestDistance && closestDistance < thirdClosestDistance && closestDistance < fourthClosestDistance)
 			{
-				shotIntersectPoint = line.GetIntersectsRect(CollisionBoxList[closestBox], 0);
+				shotIntersectPoint = line.GetIntersectionPoint(CollisionBoxList[closestBox]);
 			}
 			else if(secondClosestDistance < closestDistance && secondClosestDistance < thirdClosestDistance && secondClosestDistance < fourthClosestDistance)
 			{
-				shotIntersectPoint = line.GetIntersectsRect(CollisionBoxList[secondClosestBox], 0);
+				shotIntersectPoint = line.GetIntersectionPoint(CollisionBoxList[secondClosestBox]);
 			}
 			else if(thirdClosestDistance < closestDistance && thirdClosestDistance < secondClosestDistance && thirdClosestDistance < fourthClosestDistance)
 			{
-				shotIntersectPoint = line.GetIntersectsRect(CollisionBoxList[thirdClosestBox], 0);
+				shotIntersectPoint = line.GetIntersectionPoint(CollisionBoxList[thirdClosestBox]);
 			}
 			else if(fourthClosestDistance < closestDistance && fourthClosestDistance < secondClosestDistance && fourthClosestDistance < thirdClosestDistance)
 			{
-				shotIntersectPoint = line.GetIntersectsRect(CollisionBoxList[fourthClosestBox], 0);
+				shotIntersectPoint = line.GetIntersectionPoint(CollisionBoxList[fourthClosestBox]);
 			}
 			
 			if(shotIntersectPoint.X != 777) //if there's a point anywhere in those ars, return distance
