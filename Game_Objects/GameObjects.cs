@@ -553,7 +553,6 @@ namespace Game_Objects
             objectactive = false;
             for (int a = 0; a < 4; a++)
             {
-                adjacentnodes[a] = 0;
                 adjacentnodes[a] = -1; //default is disconnected direction index
             }
         }
@@ -567,7 +566,6 @@ namespace Game_Objects
             objectactive = true;
             for (int a = 0; a < 4; a++)
             {
-                adjacentnodes[a] = 0;
                 adjacentnodes[a] = -1; //default is disconnected direction index
             }
         }
