@@ -72,7 +72,7 @@ PIXELS = {"black": (0, 0, 0, 255), "redpixel": (255, 0, 0, 255)}
 def texture_names():
     names = set()
     arrays = {}
-    sources = glob.glob(os.path.join(ROOT, "001_CoreFighter", "**", "*.cs"), recursive=True)
+    sources = glob.glob(os.path.join(ROOT, "Core_Fighter", "**", "*.cs"), recursive=True)
     text = "\n".join(open(p, encoding="utf-8-sig").read() for p in sources)
     for m in re.finditer(r"Texture2D\[\] (\w+) = new Texture2D\[(\d+)\]", text):
         arrays[m.group(1)] = int(m.group(2))

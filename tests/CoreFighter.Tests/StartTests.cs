@@ -41,7 +41,7 @@ namespace CoreFighter.Tests
         [Fact]
         public void EveryCueTheCodeNamesIsInTheSoundBankInItsCategory()
         {
-            string sources = Path.Combine(System.AppContext.BaseDirectory, "..", "..", "..", "..", "..", "001_CoreFighter");
+            string sources = Path.Combine(System.AppContext.BaseDirectory, "..", "..", "..", "..", "..", "Core_Fighter");
             HashSet<string> cues = new HashSet<string>();
             foreach (string file in Directory.GetFiles(sources, "*.cs", SearchOption.AllDirectories))
                 foreach (Match m in Regex.Matches(File.ReadAllText(file), "(?:PlayCue|GetCue)\\(\"([^\"]+)\"\\)"))
