@@ -19,20 +19,20 @@ namespace Core_Fighter
         protected void InitializeWeaponsUpgrades()
         {
             //PRIMARY WEAPONS
-            primaryWeapons[0] = new WeaponUpgrade("Machine Gun", 1, 25, "machinegun", 4, 100000, P1PROJECTILEAMOUNT, 1, true,
+            primaryWeapons[0] = new WeaponUpgrade("Machine Gun", 1, 25, "machinegun", 4, 100000, 100, 1, true,
                 MACHINEGUNSTRING);
-            primaryWeapons[1] = new WeaponUpgrade("Machine Gun", 2, 80, "machinegun", 4, 100000, P1PROJECTILEAMOUNT, 2, false, 
+            primaryWeapons[1] = new WeaponUpgrade("Machine Gun", 2, 80, "machinegun", 4, 100000, 100, 2, false, 
                 MACHINEGUNSTRING);
-            primaryWeapons[2] = new WeaponUpgrade("Machine Gun", 3, 200, "machinegun", 4, 100000, P1PROJECTILEAMOUNT, 3, false,
+            primaryWeapons[2] = new WeaponUpgrade("Machine Gun", 3, 200, "machinegun", 4, 100000, 100, 3, false,
                 MACHINEGUNSTRING);
 
             primaryWeapons[3] = new WeaponUpgrade("Frag Cannon", 1, 25, "shotgun", 6, 80000, 650, 3, true, SHOTGUNSTRING);
             primaryWeapons[4] = new WeaponUpgrade("Frag Cannon", 2, 80, "shotgun", 7, 80000, 650, 6, false, SHOTGUNSTRING);
             primaryWeapons[5] = new WeaponUpgrade("Frag Cannon", 3, 200, "shotgun", 8, 80000, 650, 9, false, SHOTGUNSTRING);
 
-            primaryWeapons[6] = new WeaponUpgrade("Drill Beam", 1, 25, "pulse", 3, 0, ENEMYPROJECTILEAMOUNT, 1, false, PULSESTRING);
-            primaryWeapons[7] = new WeaponUpgrade("Drill Beam", 2, 80, "pulse", 5, 0, ENEMYPROJECTILEAMOUNT, 2, false, PULSESTRING);
-            primaryWeapons[8] = new WeaponUpgrade("Drill Beam", 3, 200, "pulse", 7, 0, ENEMYPROJECTILEAMOUNT, 3, false, PULSESTRING);
+            primaryWeapons[6] = new WeaponUpgrade("Drill Beam", 1, 25, "pulse", 3, 0, 90, 1, false, PULSESTRING);
+            primaryWeapons[7] = new WeaponUpgrade("Drill Beam", 2, 80, "pulse", 5, 0, 90, 2, false, PULSESTRING);
+            primaryWeapons[8] = new WeaponUpgrade("Drill Beam", 3, 200, "pulse", 7, 0, 90, 3, false, PULSESTRING);
 
             primaryWeapons[9] = new WeaponUpgrade("Mass Driver", 1, 25, "sniper", 20, 0, 900, 6, false, SNIPERSTRING);
             primaryWeapons[10] = new WeaponUpgrade("Mass Driver", 2, 80, "sniper", 40, 0, 900, 12, false, SNIPERSTRING);
@@ -40,7 +40,7 @@ namespace Core_Fighter
 
             //SECONDARY WEAPONS
             secondaryWeapons[0] = new WeaponUpgrade("Rocket", 0, 5, "unguided", 17, 40000, 0, 1, true, ROCKETSTRING);
-            secondaryWeapons[1] = new WeaponUpgrade("Heavy Rocket", 0, P1PROJECTILEAMOUNT, "unguided", TRIGGERAMOUNT, 45000, 0, 1, false, HEAVYROCKETSTRING);
+            secondaryWeapons[1] = new WeaponUpgrade("Heavy Rocket", 0, 100, "unguided", 50, 45000, 0, 1, false, HEAVYROCKETSTRING);
             secondaryWeapons[2] = new WeaponUpgrade("Guided Rocket", 0, 25, "guided", 15, 35000, 0, 1, true, GUIDEDROCKETSTRING);
             secondaryWeapons[3] = new WeaponUpgrade("Heavy Guided Rocket", 0, 125, "guided", 45, 40000, 0, 1, false, GUIDEDHEAVYROCKETSTRING);
             secondaryWeapons[4] = new WeaponUpgrade("Mine", 0, 55, "mine", 32, 0, 0, 1, false, MINESTRING);
@@ -53,7 +53,7 @@ namespace Core_Fighter
 
             shipUpgrades[2] = new ShipUpgrade("Armor Upgrade", 1, 25, 0, 0, 0, 20, 0, 0, 0, 0, 
                 false, ARMORUPGRADESTRING);
-            shipUpgrades[3] = new ShipUpgrade("Armor Upgrade", 2, TRIGGERAMOUNT, 0, 0, 0, 40, 0, 0, 0, 0,
+            shipUpgrades[3] = new ShipUpgrade("Armor Upgrade", 2, 50, 0, 0, 0, 40, 0, 0, 0, 0,
                 false, ARMORUPGRADESTRING);
 
             shipUpgrades[4] = new ShipUpgrade("Speed Upgrade", 1, 40, 0, 100, 0, 0, 0, 0, 0, 0,
@@ -69,7 +69,7 @@ namespace Core_Fighter
                 false, AMMODROPTOOLTIP);
             shipUpgrades[8] = new ShipUpgrade("Collision Plating", 0, 30, 0, 0, 0, 0, 0, 0, 5, 0,
                 false, COLLISIONPLATINGTOOLTIP);
-            shipUpgrades[9] = new ShipUpgrade("Replication Batteries", 0, TRIGGERAMOUNT, 0, 0, 0, 0, 0, 0, 0, 4000, 
+            shipUpgrades[9] = new ShipUpgrade("Replication Batteries", 0, 50, 0, 0, 0, 0, 0, 0, 0, 4000, 
                 false, REPLICATIONBATTIRESTOOLTIP);
         }
         #endregion

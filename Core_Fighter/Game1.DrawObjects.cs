@@ -87,7 +87,7 @@ namespace Core_Fighter
                     if (ImmobileList[i].Type == "computer_port")
                     {
                         if(!ImmobileList[i].DoorOpen)
-                            draw.Draw(circularGlowBlue64, camera.getRenderPos(ImmobileList[i].Position), null, new Color((byte)200, (byte)200, (byte)200, (byte)P1PROJECTILEAMOUNT), ImmobileList[i].Rotation, new Vector2(circularGlowBlue64.Width / 2 - 10, circularGlowBlue64.Height / 2), 2f, SpriteEffects.None, 0f);
+                            draw.Draw(circularGlowBlue64, camera.getRenderPos(ImmobileList[i].Position), null, new Color((byte)200, (byte)200, (byte)200, (byte)100), ImmobileList[i].Rotation, new Vector2(circularGlowBlue64.Width / 2 - 10, circularGlowBlue64.Height / 2), 2f, SpriteEffects.None, 0f);
                     }
                 }
             }
@@ -100,7 +100,7 @@ namespace Core_Fighter
                     if(enemyProjectiles[i].Graphic == acid_impact[1])
                         soundPosition = new Vector2(2, 2);
                     else
-                        soundPosition = new Vector2(P1SPEEDBOOST, P1SPEEDBOOST);
+                        soundPosition = new Vector2(1.5f, 1.5f);
                     if (enemyProjectiles[i].Graphic == bullet)
                     {
                         machineGunAlpha = 150;
@@ -114,7 +114,7 @@ namespace Core_Fighter
                         draw.Draw(enemyProjectiles[i].Graphic, camera.getRenderPos(enemyProjectiles[i].Position), null, new Color((byte)255, (byte)255, (byte)255, machineGunAlpha), enemyProjectiles[i].Rotation, Vector2.Zero, soundPosition, SpriteEffects.None, 0.9f);
                         if (enemyProjectiles[i].Graphic == bolt1)
                         {
-                            draw.Draw(circularGlowBlue64, camera.getRenderPos(enemyProjectiles[i].Position - enemyProjectiles[i].Velocity * 0.025f + RotateVector(enemyProjectiles[i].Velocity, 4) * 0.0125f), null, new Color((byte)255, (byte)255, (byte)255, (byte)TRIGGERAMOUNT), enemyProjectiles[i].Rotation, new Vector2(circularGlowBlue64.Width / 2, circularGlowBlue64.Height / 2), new Vector2(1, 2), SpriteEffects.None, 0.9f);
+                            draw.Draw(circularGlowBlue64, camera.getRenderPos(enemyProjectiles[i].Position - enemyProjectiles[i].Velocity * 0.025f + RotateVector(enemyProjectiles[i].Velocity, 4) * 0.0125f), null, new Color((byte)255, (byte)255, (byte)255, (byte)50), enemyProjectiles[i].Rotation, new Vector2(circularGlowBlue64.Width / 2, circularGlowBlue64.Height / 2), new Vector2(1, 2), SpriteEffects.None, 0.9f);
                         }
                     }
                 }
@@ -176,11 +176,11 @@ namespace Core_Fighter
                     if (p1Projectiles[i].Graphic != null && PlayerOne.PrimaryFiringBehavior != "pulse" && PlayerOne.PrimaryFiringBehavior != "sniper")
                     {
                         //Changed from magic numbers to speedboost wrs to balancing performance and look
-                        draw.Draw(p1Projectiles[i].Graphic, camera.getRenderPos(p1Projectiles[i].Position), null, new Color((byte)255, (byte)255, (byte)255, machineGunAlpha), p1Projectiles[i].Rotation, new Vector2(p1Projectiles[i].Graphic.Width / 2, p1Projectiles[i].Graphic.Height), P1SPEEDBOOST, SpriteEffects.None, 0.9f);
+                        draw.Draw(p1Projectiles[i].Graphic, camera.getRenderPos(p1Projectiles[i].Position), null, new Color((byte)255, (byte)255, (byte)255, machineGunAlpha), p1Projectiles[i].Rotation, new Vector2(p1Projectiles[i].Graphic.Width / 2, p1Projectiles[i].Graphic.Height), 1.5f, SpriteEffects.None, 0.9f);
                     }
                     if (p1Projectiles[i].Graphic != null && PlayerOne.PrimaryFiringBehavior == "sniper")
                     {
-                        draw.Draw(tracer, camera.getRenderPos(p1Projectiles[i].Position), null, sniperColor, p1Projectiles[i].Rotation, new Vector2(p1Projectiles[i].Graphic.Width / 2, p1Projectiles[i].Graphic.Height), P1SPEEDBOOST, SpriteEffects.None, 0.9f);
+                        draw.Draw(tracer, camera.getRenderPos(p1Projectiles[i].Position), null, sniperColor, p1Projectiles[i].Rotation, new Vector2(p1Projectiles[i].Graphic.Width / 2, p1Projectiles[i].Graphic.Height), 1.5f, SpriteEffects.None, 0.9f);
                     }
                 }
      
@@ -195,7 +195,7 @@ namespace Core_Fighter
 
 
             if(p1Moving && !p1Destroyed && !endOfDemo) //Glow when moving
-                draw.Draw(circularGlowBlue64, camera.getRenderPos(PlayerOne.Position + thrustPosition), null, new Color((byte)255, (byte)255, (byte)255, (byte)P1PROJECTILEAMOUNT), 0, new Vector2((float)circularGlowBlue64.Width / 2, (float)circularGlowBlue64.Height / 2), 1, SpriteEffects.None, 0.9f);
+                draw.Draw(circularGlowBlue64, camera.getRenderPos(PlayerOne.Position + thrustPosition), null, new Color((byte)255, (byte)255, (byte)255, (byte)100), 0, new Vector2((float)circularGlowBlue64.Width / 2, (float)circularGlowBlue64.Height / 2), 1, SpriteEffects.None, 0.9f);
 
             if (p1Moving && !p1Destroyed && p1SpeedActivated && !endOfDemo)
             {
@@ -231,7 +231,7 @@ namespace Core_Fighter
                 draw.Draw(PlayerOne.Graphic, camera.getRenderPos(PlayerOne.Position), null, new Color((byte)255, (byte)255, (byte)255, p1CloakColor), PlayerOne.Rotation, p1Origin, 1f, SpriteEffects.None, 0.9f);//255 alpha is usually opaque
             if (p1SpeedActivated && !endOfDemo)
             {
-                draw.Draw(PlayerOne.Graphic, camera.getRenderPos(PlayerOne.Position - PlayerOne.Velocity * 0.011f), null, new Color((byte)255, (byte)255, (byte)255, (byte)P1PROJECTILEAMOUNT), PlayerOne.Rotation, p1Origin, 1f, SpriteEffects.None, 0.9f);//Magic numbers here help ships appear faster
+                draw.Draw(PlayerOne.Graphic, camera.getRenderPos(PlayerOne.Position - PlayerOne.Velocity * 0.011f), null, new Color((byte)255, (byte)255, (byte)255, (byte)100), PlayerOne.Rotation, p1Origin, 1f, SpriteEffects.None, 0.9f);//Magic numbers here help ships appear faster
                 draw.Draw(PlayerOne.Graphic, camera.getRenderPos(PlayerOne.Position - PlayerOne.Velocity * 0.022f), null, new Color((byte)255, (byte)255, (byte)255, (byte)80), PlayerOne.Rotation, p1Origin, 1f, SpriteEffects.None, 0.9f);
                 draw.Draw(PlayerOne.Graphic, camera.getRenderPos(PlayerOne.Position - PlayerOne.Velocity * 0.033f), null, new Color((byte)255, (byte)255, (byte)255, (byte)60), PlayerOne.Rotation, p1Origin, 1f, SpriteEffects.None, 0.9f);
                 draw.Draw(PlayerOne.Graphic, camera.getRenderPos(PlayerOne.Position - PlayerOne.Velocity * 0.044f), null, new Color((byte)255, (byte)255, (byte)255, (byte)40), PlayerOne.Rotation, p1Origin, 1f, SpriteEffects.None, 0.9f);
@@ -255,28 +255,28 @@ namespace Core_Fighter
                 if(atTutorialMessage1)
                 {
                     draw.Draw(tutorialBG, new Vector2(10, 85), null, new Color((byte)255, (byte)255, (byte)255, (byte)225), 0, Vector2.Zero, new Vector2(0.7f, 1f), SpriteEffects.None, 0.9f);
-                    draw.DrawString(spriteFont24, "Tutorial 1/4", new Vector2(ENEMYRADIUS, 100), Color.Black);
+                    draw.DrawString(spriteFont24, "Tutorial 1/4", new Vector2(30, 100), Color.Black);
                     draw.DrawString(spriteFont24, "Tutorial 1/4", new Vector2(29, 99), Color.Red);
                 }
                 if (atTutorialMessage2)
                 {
                     draw.Draw(tutorialBG, new Vector2(10, 85), null, new Color((byte)255, (byte)255, (byte)255, (byte)225), 0, Vector2.Zero, new Vector2(0.85f, 1f), SpriteEffects.None, 0.9f);
-                    draw.DrawString(spriteFont24, "Tutorial 2/4", new Vector2(ENEMYRADIUS, 100), Color.Black);
+                    draw.DrawString(spriteFont24, "Tutorial 2/4", new Vector2(30, 100), Color.Black);
                     draw.DrawString(spriteFont24, "Tutorial 2/4", new Vector2(29, 99), Color.Red);
                 }
                 if(atTutorialMessage3)
                 {
                     draw.Draw(tutorialBG, new Vector2(10, 85), null, new Color((byte)255, (byte)255, (byte)255, (byte)225), 0, Vector2.Zero, new Vector2(1.1f, 1f), SpriteEffects.None, 0.9f);
-                    draw.DrawString(spriteFont24, "Tutorial 3/4", new Vector2(ENEMYRADIUS, 100), Color.Black);
+                    draw.DrawString(spriteFont24, "Tutorial 3/4", new Vector2(30, 100), Color.Black);
                     draw.DrawString(spriteFont24, "Tutorial 3/4", new Vector2(29, 99), Color.Red);
                 }
                 if (atTutorialMessage4)
                 {
                     draw.Draw(tutorialBG, new Vector2(10, 85), null, new Color((byte)255, (byte)255, (byte)255, (byte)225), 0, Vector2.Zero, new Vector2(0.95f, 1f), SpriteEffects.None, 0.9f);
-                    draw.DrawString(spriteFont24, "Tutorial 4/4", new Vector2(ENEMYRADIUS, 100), Color.Black);
+                    draw.DrawString(spriteFont24, "Tutorial 4/4", new Vector2(30, 100), Color.Black);
                     draw.DrawString(spriteFont24, "Tutorial 4/4", new Vector2(29, 99), Color.Green);
                 }
-                draw.DrawString(spriteFont16, tutorialMessage, new Vector2(ENEMYRADIUS, 150), Color.Black);
+                draw.DrawString(spriteFont16, tutorialMessage, new Vector2(30, 150), Color.Black);
                 draw.DrawString(spriteFont16, tutorialMessage, new Vector2(29, 149), Color.White);
 
             }
@@ -293,7 +293,7 @@ namespace Core_Fighter
             }
             if (p1DamageBonusTimer.TimeElapsed <1000 && gameTimer.TimeElapsed > 1000)
             {
-                draw.DrawString(spriteFont16, "2x damage!", camera.getRenderPos(PlayerOne.Position) + new Vector2(-50, VELOCITYCOMPENSATE), Color.Black);
+                draw.DrawString(spriteFont16, "2x damage!", camera.getRenderPos(PlayerOne.Position) + new Vector2(-50, 35), Color.Black);
                 draw.DrawString(spriteFont16, "2x damage!", camera.getRenderPos(PlayerOne.Position) + new Vector2(-49, 34), Color.Red);
             }
             //Draw a gained power message on screen
@@ -301,7 +301,7 @@ namespace Core_Fighter
             {   
                 if (energyGainedTimer[i].TimeElapsed < 1325 && energyGainedAmount[i] > 0)
                 {
-                    draw.DrawString(spriteFont20, "+" + energyGainedAmount[i], camera.getRenderPos(energyGainedPos[i]) + new Vector2(-50, VELOCITYCOMPENSATE), Color.Black);
+                    draw.DrawString(spriteFont20, "+" + energyGainedAmount[i], camera.getRenderPos(energyGainedPos[i]) + new Vector2(-50, 35), Color.Black);
                     draw.DrawString(spriteFont20, "+" + energyGainedAmount[i], camera.getRenderPos(energyGainedPos[i]) + new Vector2(-49, 34), Color.Gold);
                 }
                 else if (energyGainedTimer[i].TimeElapsed < 1325 && energyGainedAmount[i] < 0)

@@ -278,7 +278,7 @@ namespace Core_Fighter
 								topMessageTimer.RestartTimer();
 							}
 							//change the level!
-							if(TriggerList[t].LinkedTo == TRIGGERAMOUNT)
+							if(TriggerList[t].LinkedTo == 50)
 							{
 								leaveLevel = true;
 								if(keyboardState.IsKeyDown(Keys.Enter) && notFuckYou == false){notFuckYou = true; StartScreenFade(10, 5500); changingLevel = 2;}
@@ -591,7 +591,7 @@ namespace Core_Fighter
 				}
 				else if(PlayerOne.SecondaryWeapon == "Mine")
 				{
-		            if(p1Secondary.Active == true && enemyActiveBounds[i].GetIntersectsCircle(new Circle(ENEMYRADIUS, p1Secondary.Position)) && enemiesActive[i].ObjectActive == true)
+		            if(p1Secondary.Active == true && enemyActiveBounds[i].GetIntersectsCircle(new Circle(30, p1Secondary.Position)) && enemiesActive[i].ObjectActive == true)
 		            {
 		            	lastP1SecondaryCollision = enemiesActiveRefs[i];
 		                return true;
@@ -640,7 +640,7 @@ namespace Core_Fighter
 					
 				if(enemyProjectiles[enemyProjectileHittingWall].Graphic == bullet || enemyProjectiles[enemyProjectileHittingWall].Graphic == bolt1)
 				{
-					oneShotAnimations[(int)oneShotAnimationIndex].Start(enemyProjectiles[enemyProjectileHittingWall].Position, projectile_impact, new Timer(), ENEMYRADIUS, 0, 1, Color.White);
+					oneShotAnimations[(int)oneShotAnimationIndex].Start(enemyProjectiles[enemyProjectileHittingWall].Position, projectile_impact, new Timer(), 30, 0, 1, Color.White);
 					if(oneShotAnimationIndex < 11)
 					{
 						oneShotAnimationIndex++;
@@ -652,7 +652,7 @@ namespace Core_Fighter
 				}
 				else if(enemyProjectiles[enemyProjectileHittingWall].Graphic == acid_impact[0])
 				{
-					oneShotAnimations[(int)oneShotAnimationIndex].Start(enemyProjectiles[enemyProjectileHittingWall].Position, acid_impact, new Timer(), ENEMYRADIUS, 0, 1, Color.White);
+					oneShotAnimations[(int)oneShotAnimationIndex].Start(enemyProjectiles[enemyProjectileHittingWall].Position, acid_impact, new Timer(), 30, 0, 1, Color.White);
 					if(oneShotAnimationIndex < 11)
 					{
 						oneShotAnimationIndex++;
@@ -664,7 +664,7 @@ namespace Core_Fighter
 				}
 				else if(enemyProjectiles[enemyProjectileHittingWall].Graphic == acid_impact[1])
 				{
-					oneShotAnimations[(int)oneShotAnimationIndex].Start(enemyProjectiles[enemyProjectileHittingWall].Position, acid_impact, new Timer(), ENEMYRADIUS, 0, 2, Color.White);
+					oneShotAnimations[(int)oneShotAnimationIndex].Start(enemyProjectiles[enemyProjectileHittingWall].Position, acid_impact, new Timer(), 30, 0, 2, Color.White);
 					if(oneShotAnimationIndex < 11)
 					{
 						oneShotAnimationIndex++;
@@ -681,7 +681,7 @@ namespace Core_Fighter
 
 				if(enemyProjectiles[enemyProjectileHittingPlayer].Graphic == bullet || enemyProjectiles[enemyProjectileHittingPlayer].Graphic == bolt1)
 				{
-					oneShotAnimations[(int)oneShotAnimationIndex].Start(enemyProjectiles[enemyProjectileHittingPlayer].Position, projectile_impact, new Timer(), ENEMYRADIUS, 0, 1, Color.White);
+					oneShotAnimations[(int)oneShotAnimationIndex].Start(enemyProjectiles[enemyProjectileHittingPlayer].Position, projectile_impact, new Timer(), 30, 0, 1, Color.White);
 					if(oneShotAnimationIndex < 11)
 					{
 						oneShotAnimationIndex++;
@@ -693,7 +693,7 @@ namespace Core_Fighter
 				}
 				else if(enemyProjectiles[enemyProjectileHittingPlayer].Graphic == acid_impact[0])
 				{
-					oneShotAnimations[(int)oneShotAnimationIndex].Start(enemyProjectiles[enemyProjectileHittingPlayer].Position, acid_impact, new Timer(), ENEMYRADIUS, 0, 1, Color.White);
+					oneShotAnimations[(int)oneShotAnimationIndex].Start(enemyProjectiles[enemyProjectileHittingPlayer].Position, acid_impact, new Timer(), 30, 0, 1, Color.White);
 					if(oneShotAnimationIndex < 11)
 					{
 						oneShotAnimationIndex++;
@@ -705,7 +705,7 @@ namespace Core_Fighter
 				}
 				else if(enemyProjectiles[enemyProjectileHittingPlayer].Graphic == acid_impact[1])
 				{
-					oneShotAnimations[(int)oneShotAnimationIndex].Start(enemyProjectiles[enemyProjectileHittingPlayer].Position, acid_impact, new Timer(), ENEMYRADIUS, 0, 2, Color.White);
+					oneShotAnimations[(int)oneShotAnimationIndex].Start(enemyProjectiles[enemyProjectileHittingPlayer].Position, acid_impact, new Timer(), 30, 0, 2, Color.White);
 					if(oneShotAnimationIndex < 11)
 					{
 						oneShotAnimationIndex++;
@@ -776,7 +776,7 @@ namespace Core_Fighter
 								&& PlayerOne.PrimaryFiringBehavior != "pulse") 
 							{
 								soundBank.PlayCue("surfacehit");
-								oneShotAnimations[(int)oneShotAnimationIndex].Start((p1Projectiles[p].Position + (positionForVelocity * VELOCITYCOMPENSATE)), projectile_impact, new Timer(), ENEMYRADIUS, 0, 1, Color.White);
+								oneShotAnimations[(int)oneShotAnimationIndex].Start((p1Projectiles[p].Position + (positionForVelocity * VELOCITYCOMPENSATE)), projectile_impact, new Timer(), 30, 0, 1, Color.White);
 								if(oneShotAnimationIndex < 11)
 								{
 									oneShotAnimationIndex++;

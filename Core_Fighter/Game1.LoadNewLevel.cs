@@ -381,7 +381,7 @@ namespace Core_Fighter
 						EnemyList[i].CollidingTimer = new Timer();
 						EnemyList[i].WakeUpTimer = new Timer();
 						EnemyList[i].PrimarySpeed = 51000f;
-						EnemyList[i].PrimaryCycle = COLLISIONBOXAMOUNT;
+						EnemyList[i].PrimaryCycle = 500;
 						EnemyList[i].PrimaryDamage = 12f;
 						EnemyList[i].WeaponGraphic = acid_impact[0];
 						EnemyList[i].ShieldFlash = new Timer();
@@ -417,8 +417,8 @@ namespace Core_Fighter
 				if (levelNumber != 99)
 				{
 					EnemyList[0].Speed = 1f;
-					EnemyList[0].Shields = COLLISIONBOXAMOUNT;
-					EnemyList[0].Armor = COLLISIONBOXAMOUNT;
+					EnemyList[0].Shields = 500;
+					EnemyList[0].Armor = 500;
 					EnemyList[0].Velocity = new Vector2(0, 0);
 					EnemyList[0].PrimaryCycleTimer = new Timer();
 					EnemyList[0].SecondaryCycleTimer = new Timer();

@@ -182,7 +182,7 @@ namespace Core_Fighter
                     if (bossShieldTimer.TimeElapsed > 50)
                     {
                         bossShieldTimer.RestartTimer();
-                        if (EnemyList[0].Shields < COLLISIONBOXAMOUNT)
+                        if (EnemyList[0].Shields < 500)
                         {
                             EnemyList[0].Shields += 2;
                         }
@@ -388,7 +388,7 @@ namespace Core_Fighter
                                                 }
 
                                                 tempVector[0] = enemyToPlayerVector;
-                                                tempVector[1] = RotateVector(enemyToPlayerVector, ENEMYPROJECTILEAMOUNT);
+                                                tempVector[1] = RotateVector(enemyToPlayerVector, 90);
                                                 tempVector[2] = RotateVector(enemyToPlayerVector, 45);
                                                 tempVector[3] = RotateVector(enemyToPlayerVector, -90);
                                                 tempVector[4] = RotateVector(enemyToPlayerVector, -45);
@@ -750,7 +750,7 @@ namespace Core_Fighter
                 PlayerOne.AchTakenOffVeteran = true;
             }
 
-            if (PlayerOne.AchEnemiesKilledPreDeath >= TRIGGERAMOUNT && achievementsUnlocked[0] == false)
+            if (PlayerOne.AchEnemiesKilledPreDeath >= 50 && achievementsUnlocked[0] == false)
             {
                 achievementsUnlocked[0] = true;
                 achievementGained = true;

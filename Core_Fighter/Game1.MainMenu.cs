@@ -73,7 +73,7 @@ namespace Core_Fighter
             mediumShipIconPos.Y = campaignWindowPos.Y - 50;
 
             heavyShipIconPos.X = campaignWindowPos.X + 130;
-            heavyShipIconPos.Y = campaignWindowPos.Y + VELOCITYCOMPENSATE;
+            heavyShipIconPos.Y = campaignWindowPos.Y + 35;
 
             if (!newLightShipSelected && !newMediumShipSelected && !newHeavyShipSelected)
             {
@@ -106,10 +106,10 @@ namespace Core_Fighter
                 campaignButtonPos.Y = mainWindowPos.Y + 10;
 
                 optionsButtonPos.X = campaignButtonPos.X;
-                optionsButtonPos.Y = campaignButtonPos.Y + ENEMYRADIUS;
+                optionsButtonPos.Y = campaignButtonPos.Y + 30;
 
                 creditsButtonPos.X = optionsButtonPos.X;
-                creditsButtonPos.Y = optionsButtonPos.Y + ENEMYRADIUS;
+                creditsButtonPos.Y = optionsButtonPos.Y + 30;
 
                 exitButtonPos.X = creditsButtonPos.X;
                 exitButtonPos.Y = creditsButtonPos.Y + 50;
@@ -237,10 +237,10 @@ namespace Core_Fighter
                 campaignButtonPos.Y = mainWindowPos.Y - 70;
 
                 optionsButtonPos.X = campaignButtonPos.X;
-                optionsButtonPos.Y = campaignButtonPos.Y + ENEMYRADIUS;
+                optionsButtonPos.Y = campaignButtonPos.Y + 30;
 
                 creditsButtonPos.X = optionsButtonPos.X;
-                creditsButtonPos.Y = optionsButtonPos.Y + ENEMYRADIUS;
+                creditsButtonPos.Y = optionsButtonPos.Y + 30;
 
                 exitButtonPos.X = creditsButtonPos.X;
                 exitButtonPos.Y = creditsButtonPos.Y + 50;
@@ -285,7 +285,7 @@ namespace Core_Fighter
             }
             else if (screenWidth == 1280 && screenHeight == 720)
             {
-                draw.Draw(bg, new Vector2(VELOCITYCOMPENSATE, -75), null, Color.White, 0.0f, Vector2.Zero,
+                draw.Draw(bg, new Vector2(35, -75), null, Color.White, 0.0f, Vector2.Zero,
                 0.762f, SpriteEffects.None, 1.0f);
             }
             else if (screenWidth == 1360 && screenHeight == 765)

@@ -619,7 +619,7 @@ namespace Core_Fighter
                         if (currentLevel != "777")
                         {
                             gameContinuing = true;
-                            StartScreenFade(10, COLLISIONBOXAMOUNT);
+                            StartScreenFade(10, 500);
                         }
                     }
 
@@ -661,7 +661,7 @@ namespace Core_Fighter
                         {
                             soundBank.PlayCue("weaponammopurchased");
                             PlayerOne.Energy -= 5;
-                            PlayerOne.PrimaryAmmo += TRIGGERAMOUNT;
+                            PlayerOne.PrimaryAmmo += 50;
                             buyingAmmo = true;
                             refitPurchaseTimer.RestartTimer();
                             purchaseString = "Ammunition";

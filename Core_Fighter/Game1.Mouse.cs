@@ -172,7 +172,7 @@ protected void HandleMouse(Microsoft.Xna.Framework.GameTime gameTime)
                             }
 
                             RotAngle[0] = p1ShootDirection;
-                            RotAngle[1] = RotateVector(p1ShootDirection, ENEMYPROJECTILEAMOUNT);
+                            RotAngle[1] = RotateVector(p1ShootDirection, 90);
                             RotAngle[2] = RotateVector(p1ShootDirection, -90);
                             PlayerOne.AchShotsFired += 3;
                             for (int i = 0; i < 3; i++)
@@ -202,7 +202,7 @@ protected void HandleMouse(Microsoft.Xna.Framework.GameTime gameTime)
                             }
 
                             RotAngle[0] = p1ShootDirection;
-                            RotAngle[1] = RotateVector(p1ShootDirection, ENEMYPROJECTILEAMOUNT);
+                            RotAngle[1] = RotateVector(p1ShootDirection, 90);
                             RotAngle[2] = RotateVector(p1ShootDirection, 45);
                             RotAngle[3] = RotateVector(p1ShootDirection, -90);
                             RotAngle[4] = RotateVector(p1ShootDirection, -45);
@@ -234,7 +234,7 @@ protected void HandleMouse(Microsoft.Xna.Framework.GameTime gameTime)
                             }
 
                             RotAngle[0] = p1ShootDirection;
-                            RotAngle[1] = RotateVector(p1ShootDirection, ENEMYPROJECTILEAMOUNT);
+                            RotAngle[1] = RotateVector(p1ShootDirection, 90);
                             RotAngle[2] = RotateVector(p1ShootDirection, 45);
                             RotAngle[3] = RotateVector(p1ShootDirection, -90);
                             RotAngle[4] = RotateVector(p1ShootDirection, -45);
@@ -287,21 +287,21 @@ protected void HandleMouse(Microsoft.Xna.Framework.GameTime gameTime)
 
                             if (shotIntersectPoint.X != 777 && PlayerOne.PrimaryWeaponIteration == 1)
                             {
-                                oneShotAnimations[oneShotAnimationIndex].Start(shotIntersectPoint, projectile_impact, new Game_Objects.Timer(), ENEMYRADIUS, 0, P1SPEEDBOOST, new Microsoft.Xna.Framework.Color(85, 255, 85, P1PROJECTILEAMOUNT));
+                                oneShotAnimations[oneShotAnimationIndex].Start(shotIntersectPoint, projectile_impact, new Game_Objects.Timer(), 30, 0, 1.5f, new Microsoft.Xna.Framework.Color(85, 255, 85, 100));
 
                                 if (oneShotAnimationIndex < 11) { oneShotAnimationIndex++; }
                                 else { oneShotAnimationIndex = 0; }
                             }
                             else if (shotIntersectPoint.X != 777 && PlayerOne.PrimaryWeaponIteration == 2)
                             {
-                                oneShotAnimations[oneShotAnimationIndex].Start(shotIntersectPoint, projectile_impact, new Game_Objects.Timer(), ENEMYRADIUS, 0, 1.75f, new Microsoft.Xna.Framework.Color(85, 255, 85, P1PROJECTILEAMOUNT));
+                                oneShotAnimations[oneShotAnimationIndex].Start(shotIntersectPoint, projectile_impact, new Game_Objects.Timer(), 30, 0, 1.75f, new Microsoft.Xna.Framework.Color(85, 255, 85, 100));
 
                                 if (oneShotAnimationIndex < 11) { oneShotAnimationIndex++; }
                                 else { oneShotAnimationIndex = 0; }
                             }
                             else if (shotIntersectPoint.X != 777 && PlayerOne.PrimaryWeaponIteration == 3)
                             {
-                                oneShotAnimations[oneShotAnimationIndex].Start(shotIntersectPoint, projectile_impact, new Game_Objects.Timer(), ENEMYRADIUS, 0, 2, new Microsoft.Xna.Framework.Color(85, 255, 85, P1PROJECTILEAMOUNT));
+                                oneShotAnimations[oneShotAnimationIndex].Start(shotIntersectPoint, projectile_impact, new Game_Objects.Timer(), 30, 0, 2, new Microsoft.Xna.Framework.Color(85, 255, 85, 100));
 
                                 if (oneShotAnimationIndex < 11) { oneShotAnimationIndex++; }
                                 else { oneShotAnimationIndex = 0; }
@@ -324,24 +324,24 @@ protected void HandleMouse(Microsoft.Xna.Framework.GameTime gameTime)
                                     if (PlayerOne.PrimaryWeaponIteration == 1)
                                     {
                                         oneShotAnimations[oneShotAnimationIndex].Start(pos, projectile_impact,
-                                        new Game_Objects.Timer(), ENEMYRADIUS, 0, P1SPEEDBOOST,
-                                        new Microsoft.Xna.Framework.Color(85, 255, 85, P1PROJECTILEAMOUNT));
+                                        new Game_Objects.Timer(), 30, 0, 1.5f,
+                                        new Microsoft.Xna.Framework.Color(85, 255, 85, 100));
                                         if (oneShotAnimationIndex < 11) { oneShotAnimationIndex++; }
                                         else { oneShotAnimationIndex = 0; }
                                     }
                                     else if (PlayerOne.PrimaryWeaponIteration == 2)
                                     {
                                         oneShotAnimations[oneShotAnimationIndex].Start(pos, projectile_impact,
-                                        new Game_Objects.Timer(), ENEMYRADIUS, 0, 1.75f,
-                                        new Microsoft.Xna.Framework.Color(85, 255, 85, P1PROJECTILEAMOUNT));
+                                        new Game_Objects.Timer(), 30, 0, 1.75f,
+                                        new Microsoft.Xna.Framework.Color(85, 255, 85, 100));
                                         if (oneShotAnimationIndex < 11) { oneShotAnimationIndex++; }
                                         else { oneShotAnimationIndex = 0; }
                                     }
                                     else if (PlayerOne.PrimaryWeaponIteration == 3)
                                     {
                                         oneShotAnimations[oneShotAnimationIndex].Start(pos, projectile_impact,
-                                        new Game_Objects.Timer(), ENEMYRADIUS, 0, 2,
-                                        new Microsoft.Xna.Framework.Color(85, 255, 85, P1PROJECTILEAMOUNT));
+                                        new Game_Objects.Timer(), 30, 0, 2,
+                                        new Microsoft.Xna.Framework.Color(85, 255, 85, 100));
                                         if (oneShotAnimationIndex < 11) { oneShotAnimationIndex++; }
                                         else { oneShotAnimationIndex = 0; }
                                     }

@@ -28,10 +28,10 @@ namespace Core_Fighter
                 campaignButtonPos.Y = mainWindowPos.Y - 70;
 
                 optionsButtonPos.X = campaignButtonPos.X;
-                optionsButtonPos.Y = campaignButtonPos.Y + ENEMYRADIUS;
+                optionsButtonPos.Y = campaignButtonPos.Y + 30;
 
                 creditsButtonPos.X = optionsButtonPos.X;
-                creditsButtonPos.Y = optionsButtonPos.Y + ENEMYRADIUS;
+                creditsButtonPos.Y = optionsButtonPos.Y + 30;
 
                 exitButtonPos.X = creditsButtonPos.X;
                 exitButtonPos.Y = creditsButtonPos.Y + 50;
@@ -68,10 +68,10 @@ namespace Core_Fighter
                 campaignButtonPos.Y = mainWindowPos.Y + 11;
 
                 optionsButtonPos.X = campaignButtonPos.X;
-                optionsButtonPos.Y = campaignButtonPos.Y + ENEMYRADIUS;
+                optionsButtonPos.Y = campaignButtonPos.Y + 30;
 
                 creditsButtonPos.X = optionsButtonPos.X;
-                creditsButtonPos.Y = optionsButtonPos.Y + ENEMYRADIUS;
+                creditsButtonPos.Y = optionsButtonPos.Y + 30;
 
                 exitButtonPos.X = creditsButtonPos.X;
                 exitButtonPos.Y = creditsButtonPos.Y + 50;
@@ -101,10 +101,10 @@ namespace Core_Fighter
                 campaignButtonPos.Y = mainWindowPos.Y - 68;
 
                 optionsButtonPos.X = campaignButtonPos.X;
-                optionsButtonPos.Y = campaignButtonPos.Y + ENEMYRADIUS;
+                optionsButtonPos.Y = campaignButtonPos.Y + 30;
 
                 creditsButtonPos.X = optionsButtonPos.X;
-                creditsButtonPos.Y = optionsButtonPos.Y + ENEMYRADIUS;
+                creditsButtonPos.Y = optionsButtonPos.Y + 30;
 
                 exitButtonPos.X = creditsButtonPos.X;
                 exitButtonPos.Y = creditsButtonPos.Y + 50;
@@ -328,10 +328,10 @@ namespace Core_Fighter
                 campaignButtonPos.Y = mainWindowPos.Y - 68;
 
                 optionsButtonPos.X = campaignButtonPos.X;
-                optionsButtonPos.Y = campaignButtonPos.Y + ENEMYRADIUS;
+                optionsButtonPos.Y = campaignButtonPos.Y + 30;
 
                 creditsButtonPos.X = optionsButtonPos.X;
-                creditsButtonPos.Y = optionsButtonPos.Y + ENEMYRADIUS;
+                creditsButtonPos.Y = optionsButtonPos.Y + 30;
 
                 exitButtonPos.X = creditsButtonPos.X;
                 exitButtonPos.Y = creditsButtonPos.Y + 50;
@@ -353,7 +353,7 @@ namespace Core_Fighter
                     else if (achievementsUnlocked[i] == true)
                     {
                         draw.DrawString(spriteFont12, achievements[i], new Vector2(creditsWindowPos.X - 170, (creditsWindowPos.Y - 115) + (i * 16)), new Color(255,255,255,150));
-                        draw.Draw(strikeThru, new Vector2(creditsWindowPos.X - 180, (creditsWindowPos.Y - 105) + (i * 16)), null, MENUCOLOR, 0, Vector2.Zero, new Vector2(P1SPEEDBOOST, 1), SpriteEffects.None, 0.0f);
+                        draw.Draw(strikeThru, new Vector2(creditsWindowPos.X - 180, (creditsWindowPos.Y - 105) + (i * 16)), null, MENUCOLOR, 0, Vector2.Zero, new Vector2(1.5f, 1), SpriteEffects.None, 0.0f);
                     }
                 }
             }

@@ -364,9 +364,9 @@ namespace Core_Fighter
                     campaignButtonPos.X = mainWindowPos.X + 10;
                     campaignButtonPos.Y = mainWindowPos.Y + 10;
                     optionsButtonPos.X = campaignButtonPos.X;
-                    optionsButtonPos.Y = campaignButtonPos.Y + ENEMYRADIUS;
+                    optionsButtonPos.Y = campaignButtonPos.Y + 30;
                     creditsButtonPos.X = optionsButtonPos.X;
-                    creditsButtonPos.Y = optionsButtonPos.Y + ENEMYRADIUS;
+                    creditsButtonPos.Y = optionsButtonPos.Y + 30;
                     exitButtonPos.X = creditsButtonPos.X;
                     exitButtonPos.Y = creditsButtonPos.Y + 50;
                     IsMouseVisible = true;                          //Allow the mouse to be seen on the ending credits screen.

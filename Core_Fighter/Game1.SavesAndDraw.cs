@@ -130,7 +130,7 @@ namespace Core_Fighter
                 }
                 else if (screenWidth == 1280 && screenHeight == 720)
                 {
-                    draw.Draw(bg, new Vector2(VELOCITYCOMPENSATE, -75f), null, Color.White, 0f, Vector2.Zero, new Vector2(0.762f, 0.762f), SpriteEffects.None, 1f);
+                    draw.Draw(bg, new Vector2(35, -75f), null, Color.White, 0f, Vector2.Zero, new Vector2(0.762f, 0.762f), SpriteEffects.None, 1f);
                 }
                 else if (screenWidth == 1360 && screenHeight == 765)
                 {
@@ -456,7 +456,7 @@ namespace Core_Fighter
                 {
                     draw.Draw(tooltipTopLeft, mousePos, null, Color.White, 0f, Vector2.Zero, 1.1f, SpriteEffects.None, 1f);
                 }
-                draw.DrawString(spriteFont10, currentTooltip, mousePos + new Vector2(25, VELOCITYCOMPENSATE), Color.White);
+                draw.DrawString(spriteFont10, currentTooltip, mousePos + new Vector2(25, 35), Color.White);
             }
         }
     }

@@ -164,7 +164,7 @@ namespace Core_Fighter
                 p1Cloaked = false;
             }
 
-            if (p1Cloaked == true && p1CloakColor > P1PROJECTILEAMOUNT)
+            if (p1Cloaked == true && p1CloakColor > 100)
             {
                 p1CloakColor -= 12;
             }

@@ -307,8 +307,8 @@ namespace Core_Fighter
             // screen rect is the size of the screen
             screenRect = new Rect(new Vector2(0, 0), screenHeight, screenWidth);
             screenRectBig = new Rect(new Vector2(-screenWidth * .25f,
-                -screenHeight * .25f), screenHeight * P1SPEEDBOOST,
-                screenWidth * P1SPEEDBOOST);
+                -screenHeight * .25f), screenHeight * 1.5f,
+                screenWidth * 1.5f);
             // Audio Load
             audioEngine = new AudioEngine("sounds.xgs");
             waveBank = new WaveBank(audioEngine, "Wave Bank.xwb");
