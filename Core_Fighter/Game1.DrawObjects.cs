@@ -32,7 +32,7 @@ namespace Core_Fighter
                 thrustPosition.Y = (float)Math.Cos(PlayerOne.Rotation) * 15;
             }
 
-            for (int i = 0; i < 400; i++)
+            for (int i = 0; i < IMMOBILEAMOUNT; i++)
             {
                 if (ImmobileList[i].ObjectActive == true && ImmobileList[i].Graphic != null && RectIntersectsRect(screenRect, new Rect(ImmobileList[i].Position - new Vector2(ImmobileList[i].Graphic.Width / 2, ImmobileList[i].Graphic.Height / 2), ImmobileList[i].Graphic.Height, ImmobileList[i].Graphic.Width)))
                 {
@@ -119,7 +119,7 @@ namespace Core_Fighter
                     }
                 }
             }
-            for (int i = 0; i < 150; i++)
+            for (int i = 0; i < ENEMYACTIVEAMOUNT; i++)
             {
                 if (enemiesActive[i].ObjectActive == true && enemyActiveBounds[i].GetIntersectsRectangle(screenRect))
                 {
@@ -150,7 +150,7 @@ namespace Core_Fighter
                     }
                 }
             }
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < ALLYAMOUNT; i++)
             {
                 if (AllyList[i].ObjectActive == true)
                 {
@@ -299,19 +299,19 @@ namespace Core_Fighter
             //Draw a gained power message on screen
             for (int i = 0; i < 5; i++)
             {   
-                if (energyGainedTimer[i].TimeElapsed < 1325 && energyGainedAmount[i] > 0)
+                if (energyGainedTimer[i].TimeElapsed < ENERGYGAINEDTIME && energyGainedAmount[i] > 0)
                 {
                     draw.DrawString(spriteFont20, "+" + energyGainedAmount[i], camera.getRenderPos(energyGainedPos[i]) + new Vector2(-50, 35), Color.Black);
                     draw.DrawString(spriteFont20, "+" + energyGainedAmount[i], camera.getRenderPos(energyGainedPos[i]) + new Vector2(-49, 34), Color.Gold);
                 }
-                else if (energyGainedTimer[i].TimeElapsed < 1325 && energyGainedAmount[i] < 0)
+                else if (energyGainedTimer[i].TimeElapsed < ENERGYGAINEDTIME && energyGainedAmount[i] < 0)
                 {
                     draw.DrawString(spriteFont20, "" + energyGainedAmount[i], camera.getRenderPos(energyGainedPos[i]) + new Vector2(-10, 45), Color.Black);
                     draw.DrawString(spriteFont20, "" + energyGainedAmount[i], camera.getRenderPos(energyGainedPos[i]) + new Vector2(-9, 44), Color.Gold);
                 }
             }
             //Draw explosions
-            for (int i = 0; i < 12; i++)
+            for (int i = 0; i < ONESHOTANIMATIONAMOUNT; i++)
             {
                 if (oneShotAnimations[i].Active)
                 {

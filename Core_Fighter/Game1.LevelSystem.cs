@@ -463,7 +463,7 @@ namespace Core_Fighter
 			Circle secondaryBoundsExplosion = new Circle(75, p1Secondary.Position);
 			soundBank.PlayCue("rocketexplosion");
 
-			for(int e = 0; e < 150; e++)
+			for(int e = 0; e < ENEMYACTIVEAMOUNT; e++)
 			{
 				if(enemiesActiveRefs[e] != 777) //no invalid indexing pls
 				{
@@ -578,7 +578,7 @@ namespace Core_Fighter
 		
 		protected bool GetIsP1SecondaryCollidingCircle()
 		{
-			for(int i = 0; i < 150; i++)
+			for(int i = 0; i < ENEMYACTIVEAMOUNT; i++)
 			{
 				if(PlayerOne.SecondaryWeapon != "Mine")
 				{
@@ -792,7 +792,7 @@ namespace Core_Fighter
 					if(PlayerOne.PrimaryFiringBehavior != "sniper" 
 						&& PlayerOne.PrimaryFiringBehavior != "pulse")
 					{
-						for(int i = 0; i < 150; i++)
+						for(int i = 0; i < ENEMYACTIVEAMOUNT; i++)
 						{
 							
 							if(GetIsPointInsideCircle(p1Projectiles[p].Position + (positionForVelocity * VELOCITYCOMPENSATE), enemyActiveBounds[i]) && enemiesActive[i].ObjectActive == true && p1Projectiles[p].Active) //if projectile-> radar circle boundsCircle

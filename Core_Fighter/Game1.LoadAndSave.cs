@@ -25,7 +25,7 @@ namespace Core_Fighter
 
         protected ImmobileObject[] LoadImmobile(string saveName)
         {
-            ImmobileObject[] loadedSave = new ImmobileObject[400];
+            ImmobileObject[] loadedSave = new ImmobileObject[IMMOBILEAMOUNT];
 
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("immobileobjects");
@@ -40,7 +40,7 @@ namespace Core_Fighter
             fileStream.Close();
             storageContainer.Dispose();
 
-            for (int i = 0; i < 400; i++)
+            for (int i = 0; i < IMMOBILEAMOUNT; i++)
             {
                 if (loadedSave[i].Type == "corridor_4branch")
                 {
@@ -399,7 +399,7 @@ namespace Core_Fighter
         }
         protected WeaponUpgrade[] LoadPrimaryWeapons(string saveName)
         {
-            WeaponUpgrade[] loadedSave = new WeaponUpgrade[20];
+            WeaponUpgrade[] loadedSave = new WeaponUpgrade[PRIMARYWEAPONAMOUNT];
 
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("primaryweaponobjects");
@@ -418,7 +418,7 @@ namespace Core_Fighter
         }
         protected WeaponUpgrade[] LoadSecondaryWeapons(string saveName)
         {
-            WeaponUpgrade[] loadedSave = new WeaponUpgrade[5];
+            WeaponUpgrade[] loadedSave = new WeaponUpgrade[SECONDARYWEAPONAMOUNT];
 
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("secondaryweaponobjects");
@@ -458,7 +458,7 @@ namespace Core_Fighter
 
         protected NodeObject[] LoadNodes(string saveName)
         {
-            NodeObject[] loadedSave = new NodeObject[400];
+            NodeObject[] loadedSave = new NodeObject[NODEAMOUNT];
 
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("nodeobjects");
@@ -477,7 +477,7 @@ namespace Core_Fighter
         }
         protected StartObject[] LoadStarts(string saveName)
         {
-            StartObject[] loadedSave = new StartObject[2];
+            StartObject[] loadedSave = new StartObject[STARTAMOUNT];
 
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("startobjects");
@@ -496,7 +496,7 @@ namespace Core_Fighter
         }
         protected EnemyObject[] LoadEnemies(string saveName)
         {
-            EnemyObject[] loadedSave = new EnemyObject[150];
+            EnemyObject[] loadedSave = new EnemyObject[ENEMYAMOUNT];
 
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("enemyobjects");
@@ -511,7 +511,7 @@ namespace Core_Fighter
             fileStream.Close();
             storageContainer.Dispose();
 
-            for (int i = 0; i < 150; i++)
+            for (int i = 0; i < ENEMYAMOUNT; i++)
             {
                 if (loadedSave[i].Type == "heavy_robot")
                 {
@@ -539,7 +539,7 @@ namespace Core_Fighter
         }
         protected AllyObject[] LoadAllies(string saveName)
         {
-            AllyObject[] loadedSave = new AllyObject[5];
+            AllyObject[] loadedSave = new AllyObject[ALLYAMOUNT];
 
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("allyobjects");

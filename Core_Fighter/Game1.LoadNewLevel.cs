@@ -197,12 +197,12 @@ namespace Core_Fighter
 			}
 
 			//Initialises collections
-			for (int i = 0; i < 400; i++)
+			for (int i = 0; i < IMMOBILEAMOUNT; i++)
 			{
 				ImmobileList[i] = null;
 				ImmobileList[i] = new Game_Objects.ImmobileObject();
 			}
-			for (int i = 0; i < 150; i++)
+			for (int i = 0; i < ENEMYACTIVEAMOUNT; i++)
 			{
 				enemiesActive[i] = null;
 				enemiesActive[i] = new Game_Objects.EnemyObject();
@@ -210,7 +210,7 @@ namespace Core_Fighter
 				enemyActiveBounds[i] = new Circle();
 				enemiesActiveRefs[i] = 777;
 			}
-			for (int i = 0; i < 150; i++)
+			for (int i = 0; i < ENEMYAMOUNT; i++)
 			{
 				EnemyList[i] = null;
 				EnemyList[i] = new Game_Objects.EnemyObject();
@@ -249,7 +249,7 @@ namespace Core_Fighter
 
 			int boss3 = 0;
 
-			for (int i = 0; i < 400; i++)
+			for (int i = 0; i < IMMOBILEAMOUNT; i++)
 			{
 				if (ImmobileList[i].Type == "noncollidable_debris7")
 					boss3++;
@@ -261,7 +261,7 @@ namespace Core_Fighter
 
 			if (levelNumber != 99)
 			{
-				for (int i = 0; i < 150; i++)
+				for (int i = 0; i < ENEMYAMOUNT; i++)
 				{
 					if (EnemyList[i].Type == "light_robot")
 					{

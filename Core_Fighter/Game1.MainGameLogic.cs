@@ -112,7 +112,7 @@ namespace Core_Fighter
                         p1ShieldFlash = false;
                     }
 
-                    if (p1ShieldRechargeTimer.TimeElapsed > 2000)
+                    if (p1ShieldRechargeTimer.TimeElapsed > SHIELDRECHARGETIME)
                     {
                         RechargeShields();
                     }
@@ -158,7 +158,7 @@ namespace Core_Fighter
 
                     for (int r = 0; r < 5; r++)
                     {
-                        if (energyGainedTimer[r].TimeElapsed > 1325)
+                        if (energyGainedTimer[r].TimeElapsed > ENERGYGAINEDTIME)
                         {
                             energyGainedAmount[r] = 0;
                         }
@@ -225,7 +225,7 @@ namespace Core_Fighter
         protected void EnemyAI(GameTime gameTime)
         {
             Vector2 enemyToPlayerVector = new Vector2(0, 0);
-            for (int i = 0; i < 150; i++)
+            for (int i = 0; i < ENEMYACTIVEAMOUNT; i++)
             {
                 if ((enemiesActiveRefs[i] != 777 && p1Destroyed == true))
                 {
@@ -565,7 +565,7 @@ namespace Core_Fighter
 
                         // Circular object colliding
                         #region Object Collisions
-                        for (int e = 0; e < 150; e++)
+                        for (int e = 0; e < ENEMYACTIVEAMOUNT; e++)
                         {
                             // Wake up surrounding objects
                             if (e != i && enemiesActive[e].ObjectActive == true)
@@ -821,7 +821,7 @@ namespace Core_Fighter
                 }
             }
 
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < SECONDARYWEAPONAMOUNT; i++)
             {
                 if (secondaryWeapons[i].Unlocked == false)
                 {
@@ -845,7 +845,7 @@ namespace Core_Fighter
 
         protected void ExplodeMine()
         {
-            if (mineTimer.TimeElapsed > 6000 && PlayerOne.SecondaryWeapon == "Mine" && p1RocketFired == true)
+            if (mineTimer.TimeElapsed > MINETIME && PlayerOne.SecondaryWeapon == "Mine" && p1RocketFired == true)
             {
                 ExplodeMissileMine();
             }

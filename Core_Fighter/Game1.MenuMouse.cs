@@ -59,7 +59,7 @@ namespace Core_Fighter
             {
                 if (atRefitMenu && atRefitPrimaryMenu)
                 {
-                    for (int i = 0; i < 20; i++)
+                    for (int i = 0; i < REFITITEMAMOUNT; i++)
                         if (GetIsPointInsideRect(mouseState.X, mouseState.Y, RefitItemPosition[i], 400f, 12f) &&
                             RefitItemPosition[i] != Vector2.Zero)
                             currentTooltip = primaryWeapons[primaryIndex[i]].Tooltip;
@@ -68,14 +68,14 @@ namespace Core_Fighter
                 }
                 if (atRefitMenu && atRefitSecondaryMenu)
                 {
-                    for (int i = 0; i < 20; i++)
+                    for (int i = 0; i < REFITITEMAMOUNT; i++)
                         if (GetIsPointInsideRect(mouseState.X, mouseState.Y, RefitItemPosition[i], 400f, 12f) &&
                             RefitItemPosition[i] != Vector2.Zero)
                             currentTooltip = secondaryWeapons[secondaryIndex[i]].Tooltip;
                 }
                 if (atRefitMenu && atRefitUpgradeMenu)
                 {
-                    for (int i = 0; i < 20; i++)
+                    for (int i = 0; i < REFITITEMAMOUNT; i++)
                         if (GetIsPointInsideRect(mouseState.X, mouseState.Y, RefitItemPosition[i], 400f, 12f) &&
                             RefitItemPosition[i] != Vector2.Zero)
                             currentTooltip = shipUpgrades[upgradeIndex[i]].Tooltip;
@@ -96,41 +96,41 @@ namespace Core_Fighter
                     if (!atOverwriteWindow && !atControlsMenu && mouseReleasedAfterMMBG)
                     {
                         if (atMainMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, campaignButtonPos, campaignButton.Width, campaignButton.Height))
-                            campaignFlashAlpha = 35;
+                            campaignFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atMainMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, campaignButtonPos, campaignButton.Width, campaignButton.Height))
                             campaignFlashAlpha = 0;
 
                         // pause menu campaign button doubles as continue button
                         if (atPauseMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, campaignButtonPos, campaignButton.Width, campaignButton.Height))
-                            campaignFlashAlpha = 35;
+                            campaignFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atPauseMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, campaignButtonPos, campaignButton.Width, campaignButton.Height))
                             campaignFlashAlpha = 0;
                         if (atMainMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, optionsButtonPos, optionsButton.Width, optionsButton.Height))
-                            optionsFlashAlpha = 35;
+                            optionsFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atMainMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, optionsButtonPos, optionsButton.Width, optionsButton.Height))
                             optionsFlashAlpha = 0;
                         if (atPauseMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, optionsButtonPos, optionsButton.Width, optionsButton.Height))
-                            optionsFlashAlpha = 35;
+                            optionsFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atPauseMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, optionsButtonPos, optionsButton.Width, optionsButton.Height))
                             optionsFlashAlpha = 0;
                         if (atMainMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, creditsButtonPos, creditsButton.Width, creditsButton.Height))
-                            creditsFlashAlpha = 35;
+                            creditsFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atMainMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, creditsButtonPos, creditsButton.Width, creditsButton.Height))
                             creditsFlashAlpha = 0;
                         if (atMainMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, buyButtonPos, buyButton.Width, buyButton.Height))
-                            buyFlashAlpha = 35;
+                            buyFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atMainMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, buyButtonPos, buyButton.Width, buyButton.Height))
                             buyFlashAlpha = 0;
                         if (atPauseMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, creditsButtonPos, achievementsButton.Width, achievementsButton.Height))
-                            achievementsFlashAlpha = 35;
+                            achievementsFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atPauseMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, creditsButtonPos, achievementsButton.Width, achievementsButton.Height))
                             achievementsFlashAlpha = 0;
                         if (atCampaignMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, playCampaignButtonPos, playCampaignButton.Width, playCampaignButton.Height))
-                            playerCampaignFlashAlpha = 35;
+                            playerCampaignFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atCampaignMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, playCampaignButtonPos, playCampaignButton.Width, playCampaignButton.Height))
                             playerCampaignFlashAlpha = 0;
                         if (atCampaignMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, continueButtonPos, continueButton.Width, continueButton.Height))
-                            continueFlashAlpha = 35;
+                            continueFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atCampaignMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, continueButtonPos, continueButton.Width, continueButton.Height))
                             continueFlashAlpha = 0;
 
@@ -165,68 +165,68 @@ namespace Core_Fighter
 
                         // left & right arrows
                         if (atCampaignMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, leftArrowPos, leftArrow.Width, leftArrow.Height))
-                            leftArrowFlashAlpha = 35;
+                            leftArrowFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atCampaignMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, leftArrowPos, leftArrow.Width, leftArrow.Height))
                             leftArrowFlashAlpha = 0;
                         if (atCampaignMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, rightArrowPos, rightArrow.Width, rightArrow.Height))
-                            rightArrowFlashAlpha = 35;
+                            rightArrowFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atCampaignMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, rightArrowPos, rightArrow.Width, rightArrow.Height))
                             rightArrowFlashAlpha = 0;
                         if (atOptionsMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, saveChangesButtonPos, saveChangesButton.Width, saveChangesButton.Height))
-                            saveChangesFlashAlpha = 35;
+                            saveChangesFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atOptionsMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, saveChangesButtonPos, saveChangesButton.Width, saveChangesButton.Height))
                             saveChangesFlashAlpha = 0;
                         if (atOptionsMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, player1ControlsButtonPos, player1ControlsButton.Width, player1ControlsButton.Height))
-                            player1ControlsFlashAlpha = 35;
+                            player1ControlsFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atOptionsMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, player1ControlsButtonPos, player1ControlsButton.Width, player1ControlsButton.Height))
                             player1ControlsFlashAlpha = 0;
                         if (atOptionsMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, player2ControlsButtonPos, player2ControlsButton.Width, player2ControlsButton.Height))
-                            player2ControlsFlashAlpha = 35;
+                            player2ControlsFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atOptionsMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, player2ControlsButtonPos, player2ControlsButton.Width, player2ControlsButton.Height))
                             player2ControlsFlashAlpha = 0;
                         if (atOptionsMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, sfxLeftArrowPos, leftArrow.Width, leftArrow.Height))
-                            sfxLeftArrowFlashAlpha = 35;
+                            sfxLeftArrowFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atOptionsMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, sfxLeftArrowPos, leftArrow.Width, leftArrow.Height))
                             sfxLeftArrowFlashAlpha = 0;
                         if (atOptionsMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, sfxRightArrowPos, leftArrow.Width, leftArrow.Height))
-                            sfxRightArrowFlashAlpha = 35;
+                            sfxRightArrowFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atOptionsMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, sfxRightArrowPos, leftArrow.Width, leftArrow.Height))
                             sfxRightArrowFlashAlpha = 0;
                         if (atOptionsMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, musicLeftArrowPos, leftArrow.Width, leftArrow.Height))
-                            musicLeftArrowFlashAlpha = 35;
+                            musicLeftArrowFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atOptionsMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, musicLeftArrowPos, leftArrow.Width, leftArrow.Height))
                             musicLeftArrowFlashAlpha = 0;
                         if (atOptionsMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, musicRightArrowPos, leftArrow.Width, leftArrow.Height))
-                            musicRightArrowFlashAlpha = 35;
+                            musicRightArrowFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atOptionsMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, musicRightArrowPos, leftArrow.Width, leftArrow.Height))
                             musicRightArrowFlashAlpha = 0;
                         if (atOptionsMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, difficultyLeftArrowPos, leftArrow.Width, leftArrow.Height))
-                            difficultyLeftArrowFlashAlpha = 35;
+                            difficultyLeftArrowFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atOptionsMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, difficultyLeftArrowPos, leftArrow.Width, leftArrow.Height))
                             difficultyLeftArrowFlashAlpha = 0;
                         if (atOptionsMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, difficultyRightArrowPos, leftArrow.Width, leftArrow.Height))
-                            difficultyRightArrowFlashAlpha = 35;
+                            difficultyRightArrowFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atOptionsMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, difficultyRightArrowPos, leftArrow.Width, leftArrow.Height))
                             difficultyRightArrowFlashAlpha = 0;
 
                         // exit button
                         if (atMainMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, exitButtonPos, exitButton.Width, exitButton.Height))
-                            exitFlashAlpha = 35;
+                            exitFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atMainMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, exitButtonPos, exitButton.Width, exitButton.Height))
                             exitFlashAlpha = 0;
                         if (atPauseMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, exitButtonPos, exitButton.Width, exitButton.Height))
-                            exitFlashAlpha = 35;
+                            exitFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atPauseMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, exitButtonPos, exitButton.Width, exitButton.Height))
                             exitFlashAlpha = 0;
                     }
 
                     // overwrite pop-up
                     if (atCampaignMenu && atOverwriteWindow && GetIsPointInsideRect(mouseState.X, mouseState.Y, overwriteNoPos, noButton.Width, noButton.Height))
-                        overwriteNoFlashAlpha = 35;
+                        overwriteNoFlashAlpha = BUTTONFLASHBRIGHTNESS;
                     else if (atCampaignMenu && atOverwriteWindow && !GetIsPointInsideRect(mouseState.X, mouseState.Y, overwriteNoPos, noButton.Width, noButton.Height))
                         overwriteNoFlashAlpha = 0;
                     if (atCampaignMenu && atOverwriteWindow && GetIsPointInsideRect(mouseState.X, mouseState.Y, overwriteYesPos, yesButton.Width, yesButton.Height))
-                        overwriteYesFlashAlpha = 35;
+                        overwriteYesFlashAlpha = BUTTONFLASHBRIGHTNESS;
                     else if (atCampaignMenu && atOverwriteWindow && !GetIsPointInsideRect(mouseState.X, mouseState.Y, overwriteYesPos, yesButton.Width, yesButton.Height))
                         overwriteYesFlashAlpha = 0;
 
@@ -234,67 +234,67 @@ namespace Core_Fighter
                     if (atControlsMenu)
                     {
                         if (atOptionsMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, controlsDoneButtonPos, doneButton.Width, doneButton.Height))
-                            controlsDoneFlashAlpha = 35;
+                            controlsDoneFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atOptionsMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, controlsDoneButtonPos, doneButton.Width, doneButton.Height))
                             controlsDoneFlashAlpha = 0;
                         if (atOptionsMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, moveUpButtonPos, doneButton.Width, doneButton.Height))
-                            controlsUpFlashAlpha = 35;
+                            controlsUpFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atOptionsMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, moveUpButtonPos, doneButton.Width, doneButton.Height))
                             controlsUpFlashAlpha = 0;
                         if (atOptionsMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, moveDownButtonPos, doneButton.Width, doneButton.Height))
-                            controlsDownFlashAlpha = 35;
+                            controlsDownFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atOptionsMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, moveDownButtonPos, doneButton.Width, doneButton.Height))
                             controlsDownFlashAlpha = 0;
                         if (atOptionsMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, moveLeftButtonPos, doneButton.Width, doneButton.Height))
-                            controlsLeftFlashAlpha = 35;
+                            controlsLeftFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atOptionsMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, moveLeftButtonPos, doneButton.Width, doneButton.Height))
                             controlsLeftFlashAlpha = 0;
                         if (atOptionsMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, moveRightButtonPos, doneButton.Width, doneButton.Height))
-                            controlsRightFlashAlpha = 35;
+                            controlsRightFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atOptionsMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, moveRightButtonPos, doneButton.Width, doneButton.Height))
                             controlsRightFlashAlpha = 0;
                         if (atOptionsMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, toggleCloakButtonPos, doneButton.Width, doneButton.Height))
-                            controlsCloakFlashAlpha = 35;
+                            controlsCloakFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atOptionsMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, toggleCloakButtonPos, doneButton.Width, doneButton.Height))
                             controlsCloakFlashAlpha = 0;
                         if (atOptionsMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, toggleAfterburnersButtonPos, doneButton.Width, doneButton.Height))
-                            controlsSpeedFlashAlpha = 35;
+                            controlsSpeedFlashAlpha = BUTTONFLASHBRIGHTNESS;
                         else if (atOptionsMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, toggleAfterburnersButtonPos, doneButton.Width, doneButton.Height))
                             controlsSpeedFlashAlpha = 0;
                     }
 
                     // refit menu pop-up
                     if (atRefitMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, refitDoneButtonPos, doneButton.Width, doneButton.Height))
-                        refitDoneFlashAlpha = 35;
+                        refitDoneFlashAlpha = BUTTONFLASHBRIGHTNESS;
                     else if (atRefitMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, refitDoneButtonPos, doneButton.Width, doneButton.Height))
                         refitDoneFlashAlpha = 0;
                     if (atRefitMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, refitPurchaseButtonPos, purchaseButton.Width, purchaseButton.Height))
-                        refitPurchaseFlashAlpha = 35;
+                        refitPurchaseFlashAlpha = BUTTONFLASHBRIGHTNESS;
                     else if (atRefitMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, refitPurchaseButtonPos, purchaseButton.Width, purchaseButton.Height))
                         refitPurchaseFlashAlpha = 0;
                     if (atRefitMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, refitPrimaryButtonPos, primaryButton.Width, primaryButton.Height))
-                        refitPrimaryFlashAlpha = 35;
+                        refitPrimaryFlashAlpha = BUTTONFLASHBRIGHTNESS;
                     else if (atRefitMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, refitPrimaryButtonPos, primaryButton.Width, primaryButton.Height))
                         refitPrimaryFlashAlpha = 0;
                     if (atRefitMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, refitSecondaryButtonPos, secondaryButton.Width, secondaryButton.Height))
-                        refitSecondaryFlashAlpha = 35;
+                        refitSecondaryFlashAlpha = BUTTONFLASHBRIGHTNESS;
                     else if (atRefitMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, refitSecondaryButtonPos, secondaryButton.Width, secondaryButton.Height))
                         refitSecondaryFlashAlpha = 0;
                     if (atRefitMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, refitUpgradesButtonPos, upgradesButton.Width, upgradesButton.Height))
-                        refitUpgradesFlashAlpha = 35;
+                        refitUpgradesFlashAlpha = BUTTONFLASHBRIGHTNESS;
                     else if (atRefitMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, refitUpgradesButtonPos, upgradesButton.Width, upgradesButton.Height))
                         refitUpgradesFlashAlpha = 0;
                     if (atRefitMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, refitRepairButtonPos, repairButton.Width, repairButton.Height))
-                        refitRepairFlashAlpha = 35;
+                        refitRepairFlashAlpha = BUTTONFLASHBRIGHTNESS;
                     else if (atRefitMenu && !GetIsPointInsideRect(mouseState.X, mouseState.Y, refitRepairButtonPos, repairButton.Width, repairButton.Height))
                         refitRepairFlashAlpha = 0;
                     if (atRefitMenu && atRefitPrimaryMenu)
                     {
-                        for (int i = 0; i < 20; i++)
+                        for (int i = 0; i < REFITITEMAMOUNT; i++)
                             if (GetIsPointInsideRect(mouseState.X, mouseState.Y, RefitItemPosition[i], 400f, 12f) && 
                                 RefitItemPosition[i] != Vector2.Zero)
                             {
-                                for (int j = 0; j < 20; j++)
+                                for (int j = 0; j < REFITITEMAMOUNT; j++)
                                     refitSelectionColor[j] = Color.White;
                                 ammoColor = Color.White;
                                 refitSelectionColor[i] = Color.Red;
@@ -302,28 +302,28 @@ namespace Core_Fighter
                             }
                         if (GetIsPointInsideRect(mouseState.X, mouseState.Y, refitAmmoPos, 400f, 12f))
                         {
-                            for (int i = 0; i < 20; i++)
+                            for (int i = 0; i < REFITITEMAMOUNT; i++)
                                 refitSelectionColor[i] = Color.White;
                             ammoColor = Color.Red;
                         }
                     }
                     if (atRefitMenu && atRefitSecondaryMenu)
-                        for (int i = 0; i < 20; i++)
+                        for (int i = 0; i < REFITITEMAMOUNT; i++)
                             if (GetIsPointInsideRect(mouseState.X, mouseState.Y, RefitItemPosition[i], 400f, 12f) &&
                                 RefitItemPosition[i] != Vector2.Zero)
                             {
-                                for (int j = 0; j < 20; j++)
+                                for (int j = 0; j < REFITITEMAMOUNT; j++)
                                     refitSelectionColor[j] = Color.White;
                                 ammoColor = Color.White;
                                 refitSelectionColor[i] = Color.Red;
                                 refitItemSelected = secondaryIndex[i];
                             }
                     if (atRefitMenu && atRefitUpgradeMenu)
-                        for (int i = 0; i < 20; i++)
+                        for (int i = 0; i < REFITITEMAMOUNT; i++)
                             if (GetIsPointInsideRect(mouseState.X, mouseState.Y, RefitItemPosition[i], 400f, 12f) &&
                                 RefitItemPosition[i] != Vector2.Zero)
                             {
-                                for (int j = 0; j < 20; j++)
+                                for (int j = 0; j < REFITITEMAMOUNT; j++)
                                     refitSelectionColor[j] = Color.White;
                                 ammoColor = Color.White;
                                 refitSelectionColor[i] = Color.Red;
@@ -332,7 +332,7 @@ namespace Core_Fighter
 
                     // character sheet pop-up
                     if (atCharacterSheet && GetIsPointInsideRect(mouseState.X, mouseState.Y, characterSheetDonePos, doneButton.Width, doneButton.Height))
-                        characterSheetDoneFlashAlpha = 35;
+                        characterSheetDoneFlashAlpha = BUTTONFLASHBRIGHTNESS;
                     else if (atCharacterSheet && !GetIsPointInsideRect(mouseState.X, mouseState.Y, characterSheetDonePos, doneButton.Width, doneButton.Height))
                         characterSheetDoneFlashAlpha = 0;
 
@@ -646,7 +646,7 @@ namespace Core_Fighter
                                              primaryWeapons[refitItemSelected].Iteration + " - Replaces: " + 
                                              oldPrimaryName;
 
-                            for (int i = 0; i < 20; i++)
+                            for (int i = 0; i < REFITITEMAMOUNT; i++)
                                 refitSelectionColor[i] = Color.White;
                             ammoColor = Color.Red;
                         }
@@ -701,7 +701,7 @@ namespace Core_Fighter
                             refitPurchaseTimer.RestartTimer();
                             purchaseString = secondaryWeapons[refitItemSelected].Type;
 
-                            for (int i = 0; i < 20; i++)
+                            for (int i = 0; i < REFITITEMAMOUNT; i++)
                                 refitSelectionColor[i] = Color.White;
                             ammoColor = Color.Red;
                         }
@@ -765,7 +765,7 @@ namespace Core_Fighter
                             else
                                 purchaseString = shipUpgrades[refitItemSelected].Type;
 
-                            for (int i = 0; i < 20; i++)
+                            for (int i = 0; i < REFITITEMAMOUNT; i++)
                                 refitSelectionColor[i] = Color.White;
                             ammoColor = Color.Red;
                         }

@@ -309,7 +309,7 @@ protected void HandleMouse(Microsoft.Xna.Framework.GameTime gameTime)
 
 
 
-                            for (int i = 0; i < 150; i++)
+                            for (int i = 0; i < ENEMYACTIVEAMOUNT; i++)
                             {
                                 if (IntersectCircleSegment(enemyActiveBounds[i].Pos, enemyActiveBounds[i].Radius, p.Point1, p.Point2) &&
                                     enemiesActive[i].ObjectActive && enemiesActiveRefs[i] != 777 &&
@@ -547,7 +547,7 @@ protected void HandleMouse(Microsoft.Xna.Framework.GameTime gameTime)
 
 
 
-                        for (int i = 0; i < 150; i++)
+                        for (int i = 0; i < ENEMYACTIVEAMOUNT; i++)
                         {
                             if (IntersectCircleSegment(enemyActiveBounds[i].Pos, enemyActiveBounds[i].Radius, p.Point1, p.Point2) &&
                                 enemiesActive[i].ObjectActive && enemiesActiveRefs[i] != 777 &&
@@ -637,7 +637,7 @@ protected void HandleMouse(Microsoft.Xna.Framework.GameTime gameTime)
             if (PlayerOne.SecondaryWeapon == "Guided Rocket" || PlayerOne.SecondaryWeapon == "Heavy Guided Rocket") // lockon stuff
             {
                 bool enemyInRange = false;
-                for (int i = 0; i < 150; i++)
+                for (int i = 0; i < ENEMYACTIVEAMOUNT; i++)
                 {
                     Primitives.Circle enemyBounds = new Primitives.Circle(ENEMYRADIUS, camera.getRenderPos(enemyActiveBounds[i].Pos));
                     Primitives.Circle mouseBounds = new Primitives.Circle(18f, mousePos); // colliding with mouse
@@ -694,7 +694,7 @@ protected void HandleMouse(Microsoft.Xna.Framework.GameTime gameTime)
                     PlayerOne.SecondaryAmmo -= 1;
                     p1Secondary.Active = true;
                     p1Secondary.Position = PlayerOne.Position + p1ShootDirection * 20;
-                    for (int i = 0; i < 150; i++)
+                    for (int i = 0; i < ENEMYACTIVEAMOUNT; i++)
                     {
                         Primitives.Circle enemyBounds = new Primitives.Circle(ENEMYRADIUS, camera.getRenderPos(enemyActiveBounds[i].Pos));
                         Primitives.Circle mouseBounds = new Primitives.Circle(18f, mousePos);

@@ -344,7 +344,7 @@ namespace Core_Fighter
 
                 draw.Draw(achievementsMenu, creditsWindowPos, null, MENUCOLOR, 0, creditsWindowOrigin, 1.0f, SpriteEffects.None, 0.0f);
 
-                for (int i = 0; i < 12; i++)
+                for (int i = 0; i < ACHIEVEMENTAMOUNT; i++)
                 {
                     if (achievementsUnlocked[i] == false)
                     {

@@ -27,7 +27,7 @@ namespace Core_Fighter
 
         protected int GetIsPlayerCollidingWithEnemies()
         {
-            for (int i = 0; i < 150; i++)
+            for (int i = 0; i < ENEMYACTIVEAMOUNT; i++)
             {
                 if (playerOneBounds.GetIntersectsCircle(enemyActiveBounds[i]) && enemiesActive[i].ObjectActive)
                 {
@@ -464,7 +464,7 @@ namespace Core_Fighter
                 }
             }
             //Update all one shot animations
-            for (int i = 0; i < 12; i++)
+            for (int i = 0; i < ONESHOTANIMATIONAMOUNT; i++)
             {
                 if (oneShotAnimations[i].Graphic == explosion3[6] && PlayerOne.Armor <= 0)
                 {

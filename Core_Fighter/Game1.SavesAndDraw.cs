@@ -278,7 +278,7 @@ namespace Core_Fighter
             // Populate Primary Purchase List
             if (atRefitPrimaryMenu)
             {
-                for (int i = 0; i < 20; i++)
+                for (int i = 0; i < PRIMARYWEAPONAMOUNT; i++)
                 {
                     if (primaryWeapons[i].Unlocked && PlayerOne.PrimaryWeapon != primaryWeapons[i].Type + " " + primaryWeapons[i].Iteration)
                     {
@@ -295,7 +295,7 @@ namespace Core_Fighter
             // Populate Secondary Purchase List
             if (atRefitSecondaryMenu)
             {
-                for (int i = 0; i < 5; i++)
+                for (int i = 0; i < SECONDARYWEAPONAMOUNT; i++)
                 {
                     if (secondaryWeapons[i].Unlocked && PlayerOne.SecondaryWeapon != secondaryWeapons[i].Type)
                     {
@@ -312,7 +312,7 @@ namespace Core_Fighter
             // Populate Upgrades Purchase List
             if (atRefitUpgradeMenu)
             {
-                for (int i = 0; i < 20; i++)
+                for (int i = 0; i < UPGRADEAMOUNT; i++)
                 {
                     // only populate if unlocked
                     if (shipUpgrades[i].Unlocked)
@@ -376,7 +376,7 @@ namespace Core_Fighter
             {
                 draw.DrawString(spriteFont10, "Ammunition (50)", refitAmmoPos, ammoColor);
                 draw.DrawString(spriteFont10, "5", refitAmmoPos + new Vector2(390, 0), ammoColor);
-                for (int i = 0; i < 20; i++)
+                for (int i = 0; i < REFITITEMAMOUNT; i++)
                 {
                     if (RefitItemPosition[i] != Vector2.Zero)
                     {
@@ -388,7 +388,7 @@ namespace Core_Fighter
 
             if (atRefitSecondaryMenu)
             {
-                for (int i = 0; i < 20; i++)
+                for (int i = 0; i < REFITITEMAMOUNT; i++)
                 {
                     if (RefitItemPosition[i] != Vector2.Zero)
                     {
@@ -400,7 +400,7 @@ namespace Core_Fighter
 
             if (atRefitUpgradeMenu)
             {
-                for (int i = 0; i < 20; i++)
+                for (int i = 0; i < REFITITEMAMOUNT; i++)
                 {
                     if (RefitItemPosition[i] != Vector2.Zero)
                     {

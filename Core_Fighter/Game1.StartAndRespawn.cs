@@ -27,7 +27,7 @@ namespace Core_Fighter
                 int energyGainedPosIndex = 777;
                 for (int ii = 0; ii < 5; ii++)
                 {
-                    if (energyGainedTimer[ii].TimeElapsed > 1325)
+                    if (energyGainedTimer[ii].TimeElapsed > ENERGYGAINEDTIME)
                     {
                         energyGainedTimer[ii].RestartTimer();
 
@@ -188,7 +188,7 @@ namespace Core_Fighter
             {
                 energyGainedPos[ii] = new Vector2();
                 energyGainedTimer[ii] = new Timer();
-                energyGainedTimer[ii].TimeElapsed = 1325;
+                energyGainedTimer[ii].TimeElapsed = ENERGYGAINEDTIME;
             }
 
             shieldOrigin = new Vector2(shield_blue.Width / 2, shield_blue.Height / 2);
@@ -219,7 +219,7 @@ namespace Core_Fighter
                 PlayerOne.Graphic = heavyShipStartEndMove[0];
             }
 
-            for (int ii = 0; ii < 100; ii++)
+            for (int ii = 0; ii < P1PROJECTILEAMOUNT; ii++)
             {
                 p1Projectiles[ii].Graphic = bullet;
             }
@@ -241,7 +241,7 @@ namespace Core_Fighter
                 p1Origin = new Vector2(PlayerOne.Graphic.Width / 2, (PlayerOne.Graphic.Height / 2) + 15);
             }
 
-            for (int ii = 0; ii < 150; ii++)
+            for (int ii = 0; ii < ENEMYAMOUNT; ii++)
             {
                 if (EnemyList[ii].Type == "light_robot")
                 {
@@ -284,7 +284,7 @@ namespace Core_Fighter
 
             changingLevel = 1;
 
-            for (int ii = 0; ii < 12; ii++)
+            for (int ii = 0; ii < ACHIEVEMENTAMOUNT; ii++)
             {
                 achievementsUnlocked[ii] = false;
             }
@@ -312,7 +312,7 @@ namespace Core_Fighter
             {
                 energyGainedPos[ii] = new Vector2();
                 energyGainedTimer[ii] = new Timer();
-                energyGainedTimer[ii].TimeElapsed = 1325;
+                energyGainedTimer[ii].TimeElapsed = ENERGYGAINEDTIME;
             }
 
             shieldOrigin = new Vector2(shield_blue.Width / 2, shield_blue.Height / 2);
@@ -405,7 +405,7 @@ namespace Core_Fighter
 
             PlayerOne.Energy = 0;
 
-            for (int ii = 0; ii < 100; ii++)
+            for (int ii = 0; ii < P1PROJECTILEAMOUNT; ii++)
             {
                 p1Projectiles[ii].Graphic = bullet;
             }
@@ -458,7 +458,7 @@ namespace Core_Fighter
                 int energyGainedPosIndex = 777;
                 for (int ii = 0; ii < 5; ii++)
                 {
-                    if (energyGainedTimer[ii].TimeElapsed > 1325)
+                    if (energyGainedTimer[ii].TimeElapsed > ENERGYGAINEDTIME)
                     {
                         energyGainedTimer[ii].RestartTimer();
 

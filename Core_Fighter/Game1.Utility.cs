@@ -180,8 +180,8 @@ namespace Core_Fighter
             if (p1SpeedActivated)
             {
                 engineCat.SetVolume(1);
-                PlayerOne.Speed = (PlayerOne.BaseSpeed + PlayerOne.SpeedBonus) * 1.5f;
-                PlayerOne.Handling = (PlayerOne.BaseHandling + PlayerOne.HandlingBonus) * 1.5f;
+                PlayerOne.Speed = (PlayerOne.BaseSpeed + PlayerOne.SpeedBonus) * P1SPEEDBOOST;
+                PlayerOne.Handling = (PlayerOne.BaseHandling + PlayerOne.HandlingBonus) * P1SPEEDBOOST;
                 p1ShieldRechargeTimer.RestartTimer();
 
                 if (PlayerOne.Shields > 0.15f)
@@ -250,7 +250,7 @@ namespace Core_Fighter
 
         protected void CleanRefitMenu()
         {
-            for (Int32 i = 0; i < 20; ++i)
+            for (Int32 i = 0; i < REFITITEMAMOUNT; ++i)
             {
                 RefitItemPosition[i] = Vector2.Zero;
             }
@@ -325,7 +325,7 @@ namespace Core_Fighter
 
         protected void FindActiveObjects()
         {
-            for (Int32 i = 0; i < 150; i++)
+            for (Int32 i = 0; i < ENEMYACTIVEAMOUNT; i++)
             {
                 enemiesActive[i] = EnemyList[i];
 
@@ -420,13 +420,13 @@ namespace Core_Fighter
 
             if (enemyCollisionDecrementTimer.TimeElapsed > 500) {
                 enemyCollisionDecrementTimer.RestartTimer();
-                for (Int32 i = 0; i < 150; i++) {
+                for (Int32 i = 0; i < ENEMYAMOUNT; i++) {
                     if (EnemyList[i].ObjectActive == true && EnemyList[i].CollisionCounter > 0)
                         EnemyList[i].CollisionCounter -= 1;
                 }
             }
 
-                    for (Int32 i = 0; i < 150; i++)
+                    for (Int32 i = 0; i < ENEMYAMOUNT; i++)
                     {
                         if (EnemyList[i].ObjectActive == true)
                         {

@@ -148,11 +148,11 @@ namespace Core_Fighter
         Color MENUBUTTONCOLOR = new Color(255, 255, 255, 240);
         bool atRefitPrimaryMenu = true;
         // Achievement array
-        bool[] achievementsUnlocked = new bool[12];
-        string[] achievements = new string[12];
+        bool[] achievementsUnlocked = new bool[ACHIEVEMENTAMOUNT];
+        string[] achievements = new string[ACHIEVEMENTAMOUNT];
         // Refit window arrays
-        Vector2[] RefitItemPosition = new Vector2[20];
-        Color[] refitSelectionColor = new Color[20];
+        Vector2[] RefitItemPosition = new Vector2[REFITITEMAMOUNT];
+        Color[] refitSelectionColor = new Color[REFITITEMAMOUNT];
         // Localized Hints
         string[] deathStrings = new string[50];
         #endregion
@@ -174,14 +174,14 @@ namespace Core_Fighter
         // Allow saving of game options
         OptionsSave optionsSave = new OptionsSave();
         // Collision entities arrays
-        StartObject[] StartList = new StartObject[2]; 
-        NodeObject[] NodeList = new NodeObject[400]; // A list visited Nodes
-        ImmobileObject[] ImmobileList = new ImmobileObject[400]; // A list of known Immobiles
-        EnemyObject[] EnemyList = new EnemyObject[150]; // A list of known Enemies
-        AllyObject[] AllyList = new AllyObject[5]; // A list of known Allies
-        Rect[] CollisionBoxList = new Rect[500]; // 500 Collision Boxes on a Level
-        Rect[] TriggerList = new Rect[50]; // 50 Triggers on a Level
-        Rect[] PathBoxList = new Rect[120]; // 120 PathBoxes are viewable at a given time
+        StartObject[] StartList = new StartObject[STARTAMOUNT]; 
+        NodeObject[] NodeList = new NodeObject[NODEAMOUNT]; // A list visited Nodes
+        ImmobileObject[] ImmobileList = new ImmobileObject[IMMOBILEAMOUNT]; // A list of known Immobiles
+        EnemyObject[] EnemyList = new EnemyObject[ENEMYAMOUNT]; // A list of known Enemies
+        AllyObject[] AllyList = new AllyObject[ALLYAMOUNT]; // A list of known Allies
+        Rect[] CollisionBoxList = new Rect[COLLISIONBOXAMOUNT]; // 500 Collision Boxes on a Level
+        Rect[] TriggerList = new Rect[TRIGGERAMOUNT]; // 50 Triggers on a Level
+        Rect[] PathBoxList = new Rect[PATHBOXAMOUNT]; // 120 PathBoxes are viewable at a given time
         // player variables
         Projectile[] p1Projectiles = new Projectile[P1PROJECTILEAMOUNT]; // 100 Simultaneous player1 Projectiles 
 		Projectile[] enemyProjectiles = new Projectile[ENEMYPROJECTILEAMOUNT]; // 90 Simultaneous enemy Projectiles
@@ -274,11 +274,11 @@ namespace Core_Fighter
         Weapon mediumRobotWeapon = new Weapon();
         Weapon heavyRobotWeapon = new Weapon();
         #endregion
-        OneShotAnimation[] oneShotAnimations = new OneShotAnimation[12];
-        EnemyObject[] enemiesActive = new EnemyObject[150];
-        WeaponUpgrade[] primaryWeapons = new WeaponUpgrade[20];
-        WeaponUpgrade[] secondaryWeapons = new WeaponUpgrade[5];
-        ShipUpgrade[] shipUpgrades = new ShipUpgrade[20];
+        OneShotAnimation[] oneShotAnimations = new OneShotAnimation[ONESHOTANIMATIONAMOUNT];
+        EnemyObject[] enemiesActive = new EnemyObject[ENEMYACTIVEAMOUNT];
+        WeaponUpgrade[] primaryWeapons = new WeaponUpgrade[PRIMARYWEAPONAMOUNT];
+        WeaponUpgrade[] secondaryWeapons = new WeaponUpgrade[SECONDARYWEAPONAMOUNT];
+        ShipUpgrade[] shipUpgrades = new ShipUpgrade[UPGRADEAMOUNT];
 
         public Game1()
         {
@@ -317,28 +317,28 @@ namespace Core_Fighter
             engineCat = audioEngine.GetCategory("thruster1");
             sfxCat = audioEngine.GetCategory("SFX");
             musicCat = audioEngine.GetCategory("Musak");
-            for (int i = 0; i < 400; i++)
+            for (int i = 0; i < IMMOBILEAMOUNT; i++)
             {
 
                 ImmobileList[i] = new ImmobileObject();
             }
-            for (int i = 0; i < 400; i++)
+            for (int i = 0; i < NODEAMOUNT; i++)
             {
                 NodeList[i] = new NodeObject();
                 nodeBounds[i] = new Circle();
             }
-            for (int i = 0; i < 2; i++)
+            for (int i = 0; i < STARTAMOUNT; i++)
             {
                 
                 StartList[i] = new StartObject();
             }
-            for (int i = 0; i < 150; i++)
+            for (int i = 0; i < ENEMYAMOUNT; i++)
             {
                 
                 EnemyList[i] = new EnemyObject();
                 enemyBounds[i] = new Circle(25f, Vector2.Zero);
             }
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < ALLYAMOUNT; i++)
             {
                 AllyList[i] = new AllyObject();
             }
@@ -358,32 +358,32 @@ namespace Core_Fighter
             {
                 enemyProjectiles[i] = new Projectile();
             }
-            for (int i = 0; i < 12; i++)
+            for (int i = 0; i < ONESHOTANIMATIONAMOUNT; i++)
             {
                 oneShotAnimations[i] = new OneShotAnimation();
             }
-            for (int i = 0; i < 150; i++)
+            for (int i = 0; i < ENEMYACTIVEAMOUNT; i++)
             {
                 enemiesActive[i] = new EnemyObject();
             }
-            for (int i = 0; i < 150; i++)
+            for (int i = 0; i < ENEMYACTIVEAMOUNT; i++)
             {
                 enemyActiveBounds[i] = new Circle();
                 enemyAIBounds[i] = new Circle();
             }
-            for (int i = 0; i < 20; i++)
+            for (int i = 0; i < PRIMARYWEAPONAMOUNT; i++)
             {
                 primaryWeapons[i] = new WeaponUpgrade();
             }
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < SECONDARYWEAPONAMOUNT; i++)
             {
                 secondaryWeapons[i] = new WeaponUpgrade();
             }
-            for (int i = 0; i < 20; i++)
+            for (int i = 0; i < UPGRADEAMOUNT; i++)
             {
                 shipUpgrades[i] = new ShipUpgrade();
             }
-            for (int i = 0; i < 20; i++)
+            for (int i = 0; i < REFITITEMAMOUNT; i++)
             {
                 RefitItemPosition[i] = new Vector2();
                 refitSelectionColor[i] = new Color(255, 255, 255);
