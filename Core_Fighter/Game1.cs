@@ -90,7 +90,6 @@ namespace Core_Fighter
         // Game state variables
         bool mouseEnabled = true;
         bool atSplashScreen = true;
-        #region DEBUGCONSOLE
         int p1ProjectileCollidingCircle = 777;
         int lastP1ProjectileCollision = 777;
         int lastP1SecondaryCollision = 777;
@@ -155,8 +154,6 @@ namespace Core_Fighter
         Color[] refitSelectionColor = new Color[REFITITEMAMOUNT];
         // Localized Hints
         string[] deathStrings = new string[50];
-        #endregion
-        #region DRAWABLECONTENT
 
         // Camera variables
         Camera2D camera = new Camera2D();
@@ -169,8 +166,6 @@ namespace Core_Fighter
         Circle[] nodeBounds = new Circle[400];
         TimeSpan elapsedTime = TimeSpan.Zero;
         Random rand = new Random();
-        #endregion
-        #region CONFIGVARIABLES
         // Allow saving of game options
         OptionsSave optionsSave = new OptionsSave();
         // Collision entities arrays
@@ -268,7 +263,6 @@ namespace Core_Fighter
         private Vector2 p1SniperShotPos = Vector2.Zero;
         private Vector2 p1SniperShotScale = new Vector2(1f, 1f);
         private Vector2 lastSniperIntersect = Vector2.Zero;
-        #endregion
         #region WEAPONS
         Weapon lightRobotWeapon = new Weapon();
         Weapon mediumRobotWeapon = new Weapon();
