@@ -20,7 +20,7 @@ namespace Core_Fighter
 
             Vector2 hotspot;
             Vector2 thrustPosition = new Vector2(0, 0);
-            Vector2 soundPosition = new Vector2(1, 2);
+            Vector2 projectileScale = new Vector2(1, 2);
             if(!newLightShipSelected)
             {
                 thrustPosition.X = (float)Math.Sin(PlayerOne.Rotation) * -25;
@@ -98,9 +98,9 @@ namespace Core_Fighter
                 {
                     //Hack to accommodate different size of acid_impact[1] graphic
                     if(enemyProjectiles[i].Graphic == acid_impact[1])
-                        soundPosition = new Vector2(2, 2);
+                        projectileScale = new Vector2(2, 2);
                     else
-                        soundPosition = new Vector2(1.5f, 1.5f);
+                        projectileScale = new Vector2(1.5f, 1.5f);
                     if (enemyProjectiles[i].Graphic == bullet)
                     {
                         machineGunAlpha = 150;
@@ -111,7 +111,7 @@ namespace Core_Fighter
                     }
                     if (enemyProjectiles[i].Graphic != null)
                     {
-                        draw.Draw(enemyProjectiles[i].Graphic, camera.getRenderPos(enemyProjectiles[i].Position), null, new Color((byte)255, (byte)255, (byte)255, machineGunAlpha), enemyProjectiles[i].Rotation, Vector2.Zero, soundPosition, SpriteEffects.None, 0.9f);
+                        draw.Draw(enemyProjectiles[i].Graphic, camera.getRenderPos(enemyProjectiles[i].Position), null, new Color((byte)255, (byte)255, (byte)255, machineGunAlpha), enemyProjectiles[i].Rotation, Vector2.Zero, projectileScale, SpriteEffects.None, 0.9f);
                         if (enemyProjectiles[i].Graphic == bolt1)
                         {
                             draw.Draw(circularGlowBlue64, camera.getRenderPos(enemyProjectiles[i].Position - enemyProjectiles[i].Velocity * 0.025f + RotateVector(enemyProjectiles[i].Velocity, 4) * 0.0125f), null, new Color((byte)255, (byte)255, (byte)255, (byte)50), enemyProjectiles[i].Rotation, new Vector2(circularGlowBlue64.Width / 2, circularGlowBlue64.Height / 2), new Vector2(1, 2), SpriteEffects.None, 0.9f);

@@ -438,13 +438,13 @@ namespace Core_Fighter
         private bool beatLevel;
         private bool achievementGained = false;
         private bool leaveLevel;
-        private bool notFuckYou;
+        private bool levelChangePending;
         private bool atAchievementsMenu;    
         private bool unlockedSchematicMessage;
         private bool doorOpenedMessage;
 
         //options input
-        private bool mouseReleasedAfterMMBG = false;
+        private bool mouseReleasedAtMainMenu = false;
         private bool selectingUpControl = false;
         private bool selectingDownControl = false;
         private bool selectingLeftControl = false;
@@ -499,11 +499,11 @@ namespace Core_Fighter
         private bool isAmmoGained;
 
         //restrict key presses so that they count individually
-        private bool mPressed = false;
+        private bool f1Pressed = false;
         private bool escapePressed = false;
         private bool shiftDepressed = false;
         private bool controlPressed = false;
-        private bool altTabPressed = false;
+        private bool eraseSaveKeysPressed = false;
 
         //sound bools
         private bool leftPressed = false;

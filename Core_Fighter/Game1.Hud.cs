@@ -19,8 +19,7 @@ namespace Core_Fighter
         protected void DrawHUD()
         {
             float shieldAmt = (1.0f - PlayerOne.Shields/PlayerOne.MaxShields) * (shield_bar.Width-4.3f);
-            int p2IntRed = 255 - p1HullRed;
-            byte p2HullRed = (byte)p2IntRed;
+            byte p1HullGreen = (byte)(255 - p1HullRed);
             // If mouse is not visible, it should be emboldened for increased player visibility during game.
             // Also, angle crosshairs to torpedo aimpoint.
             if (!IsMouseVisible)
@@ -33,9 +32,9 @@ namespace Core_Fighter
 
             // HUD overlays
             draw.Draw(cornerHUD_P1, Vector2.Zero, MENUBUTTONCOLOR);
-            if (newMediumShipSelected) draw.Draw(hull_medship, new Vector2(5, 2), new Color(p1HullRed, p2HullRed, (byte)0, (byte)240));
-            if (newLightShipSelected) draw.Draw(hull_lightship, new Vector2(5, 2), new Color(p1HullRed, p2HullRed, (byte)0, (byte)240));
-            if (newHeavyShipSelected) draw.Draw(hull_heavyship, new Vector2(5, 2), new Color(p1HullRed, p2HullRed, (byte)0, (byte)240));
+            if (newMediumShipSelected) draw.Draw(hull_medship, new Vector2(5, 2), new Color(p1HullRed, p1HullGreen, (byte)0, (byte)240));
+            if (newLightShipSelected) draw.Draw(hull_lightship, new Vector2(5, 2), new Color(p1HullRed, p1HullGreen, (byte)0, (byte)240));
+            if (newHeavyShipSelected) draw.Draw(hull_heavyship, new Vector2(5, 2), new Color(p1HullRed, p1HullGreen, (byte)0, (byte)240));
             draw.Draw(shield_bar, new Vector2(50, 4), MENUBUTTONCOLOR);
             draw.Draw(unhealth, new Vector2(shield_bar.Width + 48 - shieldAmt, 6), null, Color.White, 0, 
                 Vector2.Zero, new Vector2(shieldAmt, 1f), SpriteEffects.None, 0.9f);

@@ -18,7 +18,7 @@ namespace Core_Fighter
     /// </summary>
     public partial class Game1 : Microsoft.Xna.Framework.Game
     {
-        #region Input Embedment
+        #region Key Lookup
         protected Keys GetKeyPressed()
         {
             if (mouseState.LeftButton == ButtonState.Pressed)
@@ -191,7 +191,7 @@ namespace Core_Fighter
                 return Keys.Execute;
             return Keys.PrintScreen;
         }
-        #endregion Input Embedment
+        #endregion Key Lookup
         #region Input Handling
         protected void HandleKeyboard(GameTime gameTime)
         {
@@ -202,10 +202,10 @@ namespace Core_Fighter
                     mouseUnclickedAfterSplash = true;
                 }
             }
-            if (!mouseReleasedAfterMMBG && atMainMenu)
+            if (!mouseReleasedAtMainMenu && atMainMenu)
             {
                 if (mouseState.LeftButton == ButtonState.Released)
-                    mouseReleasedAfterMMBG = true;
+                    mouseReleasedAtMainMenu = true;
             }
             if (atBackground && mouseUnclickedAfterSplash)
             {
@@ -307,12 +307,12 @@ namespace Core_Fighter
 
             if (keyboardState.IsKeyDown(Keys.N) && keyboardState.IsKeyDown(Keys.M))
             {
-                altTabPressed = true;
+                eraseSaveKeysPressed = true;
             }
 
-            if (keyboardState.IsKeyUp(Keys.N) && keyboardState.IsKeyUp(Keys.M) && altTabPressed)
+            if (keyboardState.IsKeyUp(Keys.N) && keyboardState.IsKeyUp(Keys.M) && eraseSaveKeysPressed)
             {
-                altTabPressed = false;
+                eraseSaveKeysPressed = false;
                 currentLevel = "777";
                 this.SaveLevel();
             }
@@ -465,11 +465,11 @@ namespace Core_Fighter
             {
                 if (keyboardState.IsKeyDown(Keys.F1))
                 {
-                    mPressed = true;
+                    f1Pressed = true;
                 }
-                if (keyboardState.IsKeyUp(Keys.F1) && mPressed)
+                if (keyboardState.IsKeyUp(Keys.F1) && f1Pressed)
                 {
-                    mPressed = false;
+                    f1Pressed = false;
                     if (atCharacterSheet && !endOfDemo)
                     {
                         this.atCharacterSheet = false;

@@ -10,7 +10,7 @@ namespace Core_Fighter
 {
 	public partial class Game1 : Microsoft.Xna.Framework.Game
 	{
-		#region NEWCOLLISIONS										
+		#region Collisions and Triggers										
 		protected void GetIsPlayerCollidingWithTriggers()
 		{	
 			leaveLevel = false;
@@ -281,42 +281,42 @@ namespace Core_Fighter
 							if(TriggerList[t].LinkedTo == 50)
 							{
 								leaveLevel = true;
-								if(keyboardState.IsKeyDown(Keys.Enter) && notFuckYou == false){notFuckYou = true; StartScreenFade(10, 5500); changingLevel = 2;}
+								if(keyboardState.IsKeyDown(Keys.Enter) && levelChangePending == false){levelChangePending = true; StartScreenFade(10, 5500); changingLevel = 2;}
 							}
 							if(TriggerList[t].LinkedTo == 51)
 							{
 								leaveLevel = true;
-								if(keyboardState.IsKeyDown(Keys.Enter) && notFuckYou == false){StartScreenFade(10, 5500); changingLevel = 3; notFuckYou = true;}
+								if(keyboardState.IsKeyDown(Keys.Enter) && levelChangePending == false){StartScreenFade(10, 5500); changingLevel = 3; levelChangePending = true;}
 							}
 							if(TriggerList[t].LinkedTo == 52)
 							{
 								leaveLevel = true;
-								if(keyboardState.IsKeyDown(Keys.Enter) && notFuckYou == false){notFuckYou = true; StartScreenFade(10, 5500); changingLevel = 4;}
+								if(keyboardState.IsKeyDown(Keys.Enter) && levelChangePending == false){levelChangePending = true; StartScreenFade(10, 5500); changingLevel = 4;}
 							}
 							if(TriggerList[t].LinkedTo == 54)
 							{
 								leaveLevel = true;
-								if(keyboardState.IsKeyDown(Keys.Enter) && notFuckYou == false){notFuckYou = true; StartScreenFade(10, 5500); changingLevel = 6;}
+								if(keyboardState.IsKeyDown(Keys.Enter) && levelChangePending == false){levelChangePending = true; StartScreenFade(10, 5500); changingLevel = 6;}
 							}
 							if(TriggerList[t].LinkedTo == 55)
 							{
 								leaveLevel = true;
-								if(keyboardState.IsKeyDown(Keys.Enter) && notFuckYou == false){notFuckYou = true; StartScreenFade(10, 5500); changingLevel = 7;}
+								if(keyboardState.IsKeyDown(Keys.Enter) && levelChangePending == false){levelChangePending = true; StartScreenFade(10, 5500); changingLevel = 7;}
 							}
 							if(TriggerList[t].LinkedTo == 56)
 							{
 								leaveLevel = true;
-								if(keyboardState.IsKeyDown(Keys.Enter) && notFuckYou == false){notFuckYou = true; StartScreenFade(10, 5500); changingLevel = 8;}
+								if(keyboardState.IsKeyDown(Keys.Enter) && levelChangePending == false){levelChangePending = true; StartScreenFade(10, 5500); changingLevel = 8;}
 							}
 							if(TriggerList[t].LinkedTo == 57)
 							{
 								leaveLevel = true;
-								if(keyboardState.IsKeyDown(Keys.Enter) && notFuckYou == false){notFuckYou = true; StartScreenFade(10, 5500); changingLevel = 9;}
+								if(keyboardState.IsKeyDown(Keys.Enter) && levelChangePending == false){levelChangePending = true; StartScreenFade(10, 5500); changingLevel = 9;}
 							}
 							if(TriggerList[t].LinkedTo == 58)
 							{
 								leaveLevel = true;
-								if(keyboardState.IsKeyDown(Keys.Enter) && notFuckYou == false){notFuckYou = true; StartScreenFade(10, 5500); changingLevel = 10;}
+								if(keyboardState.IsKeyDown(Keys.Enter) && levelChangePending == false){levelChangePending = true; StartScreenFade(10, 5500); changingLevel = 10;}
 							}
 							
 							//switches to open doors
@@ -739,8 +739,7 @@ namespace Core_Fighter
 						PlayerOne.Shields = 0.1f; //0.1 to avoid all the player shield sounds going off
 						
 						
-						float tempArmorRed = (1 - (PlayerOne.Armor / PlayerOne.MaxArmor)) * 255;
-						p1HullRed = (byte)tempArmorRed;
+						p1HullRed = (byte)((1 - (PlayerOne.Armor / PlayerOne.MaxArmor)) * 255);
 					}
 					//see if armor's dead too while were at it
 					if(PlayerOne.Armor <= 0)

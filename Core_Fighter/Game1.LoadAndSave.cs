@@ -629,8 +629,6 @@ namespace Core_Fighter
         }
         protected void SaveLevel()
         {
-            string currentLevelToSave = currentLevel;
-
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("playersave");
 
@@ -638,15 +636,13 @@ namespace Core_Fighter
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
-            binaryFormatter.Serialize(fileStream, currentLevelToSave);
+            binaryFormatter.Serialize(fileStream, currentLevel);
 
             fileStream.Close();
             storageContainer.Dispose();
         }
         protected void SaveOptions()
         {
-            OptionsSave optionsToSave = optionsSave;
-
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("playersave");
 
@@ -654,7 +650,7 @@ namespace Core_Fighter
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
-            binaryFormatter.Serialize(fileStream, optionsToSave);
+            binaryFormatter.Serialize(fileStream, optionsSave);
 
             fileStream.Close();
             storageContainer.Dispose();
@@ -675,8 +671,6 @@ namespace Core_Fighter
         }
         protected void SaveShipClass()
         {
-            string shipClassToSave = shipClass;
-
             StorageDevice storageDevice = StorageDevice.ShowStorageDeviceGuide();
             StorageContainer storageContainer = storageDevice.OpenContainer("playersave");
 
@@ -684,7 +678,7 @@ namespace Core_Fighter
             FileStream fileStream = File.Open(filename, FileMode.OpenOrCreate);
 
             BinaryFormatter binaryFormatter = new BinaryFormatter { SurrogateSelector = Vector2Surrogate.Selector };
-            binaryFormatter.Serialize(fileStream, shipClassToSave);
+            binaryFormatter.Serialize(fileStream, shipClass);
 
             fileStream.Close();
             storageContainer.Dispose();

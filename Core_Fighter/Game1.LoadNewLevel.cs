@@ -257,7 +257,7 @@ namespace Core_Fighter
 			if (boss3 > 20)
 				restartLoopSound = true;
 
-			notFuckYou = false;
+			levelChangePending = false;
 
 			if (levelNumber != 99)
 			{

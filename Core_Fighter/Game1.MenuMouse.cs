@@ -15,7 +15,7 @@ namespace Core_Fighter
     {
         protected void HandleMenuMouse()
         {
-            #region State.LeftButton == Pressed (window refitted on the fly)
+            #region End of demo click
 
             if (mouseState.LeftButton == ButtonState.Pressed && endOfDemo)
             {
@@ -51,9 +51,9 @@ namespace Core_Fighter
                 endOfDemo = false;
             }
 
-            #endregion State.LeftButton == Pressed (window refitted on the fly)
+            #endregion End of demo click
 
-            #region mouseEnabled == true (this is so we can stop horizontal mouse movement)
+            #region mouseEnabled == true (off while a control key is being chosen)
 
             if (mouseEnabled)
             {
@@ -83,7 +83,7 @@ namespace Core_Fighter
 
                 if (mouseState.LeftButton == ButtonState.Pressed)
                 {
-                    #region value = true
+                    #region Left button pressed
 
                     // if user has seen splash screen, go to top screen
                     if (atSplashScreen)
@@ -93,7 +93,7 @@ namespace Core_Fighter
                     }
 
                     // don't set these unless we're in neither the overwrite window or the controls menu
-                    if (!atOverwriteWindow && !atControlsMenu && mouseReleasedAfterMMBG)
+                    if (!atOverwriteWindow && !atControlsMenu && mouseReleasedAtMainMenu)
                     {
                         if (atMainMenu && GetIsPointInsideRect(mouseState.X, mouseState.Y, campaignButtonPos, campaignButton.Width, campaignButton.Height))
                             campaignFlashAlpha = BUTTONFLASHBRIGHTNESS;
@@ -336,14 +336,14 @@ namespace Core_Fighter
                     else if (atCharacterSheet && !GetIsPointInsideRect(mouseState.X, mouseState.Y, characterSheetDonePos, doneButton.Width, doneButton.Height))
                         characterSheetDoneFlashAlpha = 0;
 
-                    #endregion value = true
+                    #endregion Left button pressed
                 }
 
-                #region value = false
+                #region Left button released
 
                 if (mouseState.LeftButton == ButtonState.Released)
                 {
-                    #region black UI button funcs
+                    #region Button actions
 
                     // Campaign button and reentry
                     if (campaignFlashAlpha > 0 && atMainMenu)
@@ -784,8 +784,7 @@ namespace Core_Fighter
                         soundBank.PlayCue("refitmenu");
                         PlayerOne.Armor = PlayerOne.MaxArmor;
                         PlayerOne.Energy -= 1;
-                        float calc = (1f - PlayerOne.Armor / PlayerOne.MaxArmor) * 255f;
-                        p1HullRed = (byte)calc;
+                        p1HullRed = (byte)((1f - PlayerOne.Armor / PlayerOne.MaxArmor) * 255f);
                         buyingAmmo = true;
                         refitPurchaseTimer.RestartTimer();
                         purchaseString = "Hull repaired";
@@ -881,9 +880,9 @@ namespace Core_Fighter
                         IsMouseVisible = false;
                     }
 
-                    #endregion black UI button funcs
+                    #endregion Button actions
 
-                    #region reset button alphas basically
+                    #region Reset button flashes
 
                     buyFlashAlpha = 0;
                     achievementsFlashAlpha = 0;
@@ -933,13 +932,13 @@ namespace Core_Fighter
                     // exit button
                     exitFlashAlpha = 0;
 
-                    #endregion reset button alphas basically
+                    #endregion Reset button flashes
                 }
 
-                #endregion value = false
+                #endregion Left button released
             }
 
-            #endregion mouseEnabled == true (this is so we can stop horizontal mouse movement)
+            #endregion mouseEnabled == true (off while a control key is being chosen)
         }
         
     }

@@ -71,13 +71,11 @@ namespace Core_Fighter
                     PlayerOne.Position -= new Vector2(1, 0);
                 }
                 //Work out the direction between the enemy and the player.
-                Vector2 EnemyProXY;
-                EnemyProXY = new Vector2();
-                EnemyProXY = PlayerOne.Position - EnemyList[playerOneCollidingEnemy].Position;
+                Vector2 enemyToPlayer = PlayerOne.Position - EnemyList[playerOneCollidingEnemy].Position;
                 //Make sure that the enemy velocity is not zero so it cannot enter NaN values during normalisation.
-                if (EnemyProXY != Vector2.Zero)
+                if (enemyToPlayer != Vector2.Zero)
                 {
-                    EnemyProXY.Normalize();
+                    enemyToPlayer.Normalize();
                 }
                 //Players vs enemies only do velocities to each other right now - there is no angular momentum.
                 //Make enemies momentum go backwards.
@@ -87,9 +85,9 @@ namespace Core_Fighter
                 {
                     EnemyList[playerOneCollidingEnemy].ShieldFlash.RestartTimer();
                 }
-                EnemyList[playerOneCollidingEnemy].Velocity = EnemyProXY * (-1);
+                EnemyList[playerOneCollidingEnemy].Velocity = enemyToPlayer * (-1);
                 //Give the player's ship a velocity as well.
-                PlayerOne.Velocity += EnemyProXY * ((PlayerOne.Speed) * 0.5f);
+                PlayerOne.Velocity += enemyToPlayer * ((PlayerOne.Speed) * 0.5f);
                 p1ShieldRechargeTimer.RestartTimer();
                 //If player one's shields are above 0, play a shield hit sound.
                 if (PlayerOne.Shields >= 0.2f)
@@ -127,8 +125,7 @@ namespace Core_Fighter
                     PlayerOne.Shields = 0.1f;
 
                     //Make colour of red of hull in draw function.
-                    float speed = (1 - (PlayerOne.Armor / (float)PlayerOne.MaxArmor)) * 255;
-                    p1HullRed = (byte)speed;
+                    p1HullRed = (byte)((1 - (PlayerOne.Armor / PlayerOne.MaxArmor)) * 255);
                 }
                 if (PlayerOne.Armor <= 0)
                 {
@@ -208,8 +205,7 @@ namespace Core_Fighter
                     PlayerOne.Shields = 0.1f;
 
                     //Make colour of red of hull in draw function.
-                    float speed = (1 - (PlayerOne.Armor / (float)PlayerOne.MaxArmor)) * 255;
-                    p1HullRed = (byte)speed;
+                    p1HullRed = (byte)((1 - (PlayerOne.Armor / PlayerOne.MaxArmor)) * 255);
                 }
                 if (PlayerOne.Armor <= 0)
                 {
@@ -310,9 +306,9 @@ namespace Core_Fighter
                     gameContinuing = false;
                     ContinueGame();
                 }
-                if (notFuckYou)
+                if (levelChangePending)
                 {
-                    notFuckYou = false;
+                    levelChangePending = false;
                     if (changingLevel != 1)
                     {
                         beatLevel = true;
@@ -444,21 +440,20 @@ namespace Core_Fighter
                 }
                 else if (PlayerOne.SecondaryWeapon == "Guided Rocket" || PlayerOne.SecondaryWeapon == "Heavy Guided Rocket")
                 {
-                    Vector2 ProXY;
-                    ProXY = new Vector2();
+                    Vector2 rocketDirection;
                     if (enemyToPursue != 777)
                     {
-                        ProXY = EnemyList[enemyToPursue].Position - p1Secondary.Position;
+                        rocketDirection = EnemyList[enemyToPursue].Position - p1Secondary.Position;
                     }
                     else
                     {
-                        ProXY = p1ShootDirection;
+                        rocketDirection = p1ShootDirection;
                     }
-                    if (ProXY != Vector2.Zero)
+                    if (rocketDirection != Vector2.Zero)
                     {
-                        ProXY.Normalize();
+                        rocketDirection.Normalize();
                     }
-                    p1Secondary.Velocity = ProXY * PlayerOne.SecondarySpeed * (float)(gameTime.ElapsedGameTime.TotalSeconds);
+                    p1Secondary.Velocity = rocketDirection * PlayerOne.SecondarySpeed * (float)(gameTime.ElapsedGameTime.TotalSeconds);
                     p1Secondary.Rotation = (float)(Math.Atan2(p1Secondary.Velocity.X, -p1Secondary.Velocity.Y));
                     p1Secondary.Position += (p1Secondary.Velocity * (float)(gameTime.ElapsedGameTime.TotalSeconds));
                 }

@@ -43,9 +43,7 @@ namespace Core_Fighter
 
                 lastDeadEnemy = whichEnemy;
 
-                float tempRot = 0;
-
-                tempRot = 1.2f + (float)(rand.NextDouble() * 0.5);
+                float explosionScale = 1.2f + (float)(rand.NextDouble() * 0.5);
 
                 EnemyList[whichEnemy].ObjectActive = false;
 
@@ -101,7 +99,7 @@ namespace Core_Fighter
 
                 if (EnemyList[whichEnemy].Type == "melee_robot" || EnemyList[whichEnemy].Type == "light_robot" || EnemyList[whichEnemy].Type == "medium_robot" || EnemyList[whichEnemy].Type == "heavy_robot")
                 {
-                    oneShotAnimations[oneShotAnimationIndex].Start(EnemyList[whichEnemy].Position, explosion3, new Timer(), 18.0f, EnemyList[whichEnemy].Rotation + rand.Next(-1, 2), tempRot, Color.White);
+                    oneShotAnimations[oneShotAnimationIndex].Start(EnemyList[whichEnemy].Position, explosion3, new Timer(), 18.0f, EnemyList[whichEnemy].Rotation + rand.Next(-1, 2), explosionScale, Color.White);
 
                     if (oneShotAnimationIndex < 11)
                     {
@@ -118,7 +116,7 @@ namespace Core_Fighter
                 {
                     if (EnemyList[whichEnemy].Type == "bull" || EnemyList[whichEnemy].Type == "mastodon" || EnemyList[whichEnemy].Type == "spitter" || EnemyList[whichEnemy].Type == "kamikaze")
                     {
-                        oneShotAnimations[oneShotAnimationIndex].Start(EnemyList[whichEnemy].Position, bioExplosion, new Timer(), 18.0f, EnemyList[whichEnemy].Rotation + rand.Next(-1, 2), tempRot, Color.White);
+                        oneShotAnimations[oneShotAnimationIndex].Start(EnemyList[whichEnemy].Position, bioExplosion, new Timer(), 18.0f, EnemyList[whichEnemy].Rotation + rand.Next(-1, 2), explosionScale, Color.White);
 
                         if (oneShotAnimationIndex < 11)
                         {
@@ -279,7 +277,7 @@ namespace Core_Fighter
 
         protected void StartNewGame()
         {
-            notFuckYou = true;
+            levelChangePending = true;
             StartScreenFade(10, 5500);
 
             changingLevel = 1;
@@ -474,8 +472,7 @@ namespace Core_Fighter
                     energyGainedAmount[energyGainedPosIndex] = -energyLost;
                 }
 
-                float hullDamage = (1 - (PlayerOne.Armor / PlayerOne.MaxArmor)) * 255;
-                p1HullRed = (byte)hullDamage;
+                p1HullRed = (byte)((1 - (PlayerOne.Armor / PlayerOne.MaxArmor)) * 255);
             }
         }
 

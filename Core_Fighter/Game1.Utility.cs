@@ -520,7 +520,7 @@ namespace Core_Fighter
             }
 
             if (gameRunning == true)
-                altTabPressed = false;
+                eraseSaveKeysPressed = false;
 
             // poll input properly.
             mouseState = Mouse.GetState();

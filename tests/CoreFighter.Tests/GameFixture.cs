@@ -27,7 +27,7 @@ namespace CoreFighter.Tests
             Tap(Keys.Space);
             Game.RunOneFrame();
             FirstMenuFrame = (Get<Vector2>("shipSelectorPos"), Get<bool>("newLightShipSelected"));
-            Set("mouseReleasedAfterMMBG", true); // the mouse was up once at the main menu, as for any player
+            Set("mouseReleasedAtMainMenu", true); // the mouse was up once at the main menu, as for any player
         }
 
         public T Get<T>(string field)
